@@ -1,0 +1,13 @@
+using TalroNix.Common.FEAccess.STAADOpenSTD;
+using TalroNix.Common.HelperFunction;
+
+
+namespace TalroNix.Common.FEAccess.ExtractClass
+{
+    /// <summary>
+    /// Extraction functions specifically for STAAD
+    /// </summary>
+    internal partial class ExtractSTAADResult
+    {
+    }
+}
