@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TalroNix.Common.FEAccess.SQLFunction;
+using TalroNix.Common.GraphicsData;
+
+namespace TalroNix.Tests.Support
+{
+    /// <summary>
+    /// A new project file in its own folder, with the statics set as the host sets them.
+    /// </summary>
+    internal sealed class TestProject : IDisposable
+    {
+        public string Folder { get; }
+        public string SaveLocation { get; }
+        public string ErrorLocation { get; }
+
+        public TestProject(string feaUse = "ETABS")
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "talronix-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Folder);
+            SaveLocation = Path.Combine(Folder, "project.sqlite");
+            ErrorLocation = Path.Combine(Folder, "error.log");
+            GlobalVariable.SaveLocation = SaveLocation;
+            GlobalVariable.ErrorLocation = ErrorLocation;
+            GraphicsStoredData.FEA_Use = feaUse;
+            new SQLCommandLibrary().CreateTempTable(SaveLocation, ErrorLocation);
+        }
+
+        public string ErrorLog => File.Exists(ErrorLocation) ? File.ReadAllText(ErrorLocation) : "";
+
+        public DataTable Query(string sql)
+        {
+            using (var connection = new SQLiteConnection($"Data Source={SaveLocation};Version=3;"))
+            using (var adapter = new SQLiteDataAdapter(sql, connection))
+            {
+                var table = new DataTable();
+                adapter.Fill(table);
+                return table;
+            }
+        }
+
+        public void Execute(string sql)
+        {
+            using (var connection = new SQLiteConnection($"Data Source={SaveLocation};Version=3;"))
+            {
+                connection.Open();
+                using (var command = new SQLiteCommand(sql, connection)) command.ExecuteNonQuery();
+            }
+        }
+
+        public void Dispose()
+        {
+            SQLiteConnection.ClearAllPools();
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+
+    /// <summary>
+    /// Answers the message boxes a call shows, as a user would: each is closed when it opens.
+    /// Returns the captions of the boxes closed.
+    /// </summary>
+    internal static class Dialogs
+    {
+        public static List<string> CloseMessageBoxes(Action action)
+        {
+            var captions = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        captions.Add(box.Text);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                action();
+                timer.Stop();
+            }
+            return captions;
+        }
+    }
+}
