@@ -511,8 +511,9 @@ namespace StructuralDraftingLibrary
                     }
                 }
             }
-            // Rowcount1..3 still hold the top-layer counts here. If RebarLayerArrange assigns
-            // nothing for the bottom count, the top arrangement is drawn again at the bottom.
+            // The bottom counts start from zero, as the top ones do, so a bottom count that
+            // RebarLayerArrange assigns nothing for draws no bars.
+            Rowcount1 = 0; Rowcount2 = 0; Rowcount3 = 0;
             RebarLayerArrange(Width * 1000, BeamSize, RebarNumberBot, ref Rowcount1, ref Rowcount2, ref Rowcount3);
             if (Rowcount1 > 1)
             {
@@ -731,7 +732,7 @@ namespace StructuralDraftingLibrary
                 // covers and ties; adding one gap to the numerator accounts for the missing gap.
                 // Example: width 300, cover 40, tie 10, bar 20 gives gap 25 and (300+25−20−80)/45
                 // = 5.
-                NL = ff((Width + BarGap - 2 * TBarDia - (2 * ConcreteCover)) / (BarDia + BarGap), 1);
+                NL = ff((Width + BarGap - 2 * TBarDia - (2 * ConcreteCover)) / (BarDia + BarGap), 0);
                 return NL;
             }
             catch (Exception ex)
@@ -875,7 +876,7 @@ namespace StructuralDraftingLibrary
             Vpoints[9] = x - Cover + Column_Width - Column_Width_End; Vpoints[10] = y - Cover + Column_Height - MainRebar - Column_Height_End;
             Vpoints[12] = x - Cover - MainRebar + Column_Width - Column_Width_End; Vpoints[13] = y - Cover + Column_Height - Column_Height_End;
             Vpoints[15] = x + MainRebar + Cover + Column_Width_Start; Vpoints[16] = y - Cover + Column_Height - Column_Height_End;
-            Vpoints[18] = x + Cover + Column_Width_End; Vpoints[19] = y - Cover - MainRebar + Column_Height - Column_Height_End;
+            Vpoints[18] = x + Cover + Column_Width_Start; Vpoints[19] = y - Cover - MainRebar + Column_Height - Column_Height_End;
             Vpoints[21] = x + Cover + Column_Width_Start; Vpoints[22] = y + Cover + MainRebar + Column_Height_Start;
 
 

@@ -607,7 +607,7 @@ namespace StructuralDraftingLibrary
             outline[13] = y - Cover + Column_Height - Column_Height_End;
             outline[15] = x + MainRebar + Cover + Column_Width_Start;
             outline[16] = y - Cover + Column_Height - Column_Height_End;
-            outline[18] = x + Cover + Column_Width_End;
+            outline[18] = x + Cover + Column_Width_Start;
             outline[19] = y - Cover - MainRebar + Column_Height - Column_Height_End;
             outline[21] = x + Cover + Column_Width_Start;
             outline[22] = y + Cover + MainRebar + Column_Height_Start;

@@ -32,6 +32,14 @@ namespace TalroNix.Tests.Drafting
         }
 
         [Fact]
+        public void Beam_Draw_NoBottomBars_DrawsNoneAtTheBottom()
+        {
+            new TypicalBeamDraw().Beam_Draw(0.5, 0.3, 20, 10, 4, 0, 1, 40, 1000);
+
+            Assert.All(Bars(), bar => Assert.Equal(440.0, bar.Item2));
+        }
+
+        [Fact]
         public void BeamCustom_Draw_DrawsEachLayerCount()
         {
             new TypicalBeamDraw().BeamCustom_Draw(0.5, 0.3, 20, 10, 3, 2, 4, 1, 1, 40, 1000);
@@ -67,10 +75,20 @@ namespace TalroNix.Tests.Drafting
         }
 
         [Fact]
+        public void Draw_Stirrup_LeftSideStaysStraightWithUnequalWidthOffsets()
+        {
+            new TypicalColumnDraw().Draw_Stirrup(0, 0, 20, 40, 400, 400, 0, 0, 50, 10, 1, "10. Rebar", 1000);
+            new TypicalBeamDraw().Draw_Stirrup(0, 0, 20, 40, 500, 300, 0, 0, 50, 10, 1, "10. Rebar", 1000);
+
+            Assert.All(App.Drawing.ModelSpace.OfType<Polyline>().Where(p => p.Closed), tie => Assert.Equal((90.0, 90.0), (tie.Coordinates[18], tie.Coordinates[21])));
+        }
+
+        [Fact]
         public void RebarLayerArrange_FillsLayersByWidthCapacity()
         {
             var beam = new TypicalBeamDraw();
             Assert.Equal(5.0, beam.NLayers(300, 40, 10, 20));
+            Assert.Equal(3.0, beam.NLayers(300, 40, 10, 32));
 
             foreach (var (total, expected) in new[] { (4, (4, 0, 0)), (6, (4, 2, 0)), (8, (5, 3, 0)), (11, (5, 5, 2)), (20, (7, 7, 7)) })
             {
