@@ -1,6 +1,8 @@
 // Stands in for AutoCAD's automation object ("AutoCAD.Application"), keeping what is drawn in static state.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace AutoCADStub
@@ -12,6 +14,19 @@ namespace AutoCADStub
         public static Document Drawing;
         /// <summary>The point GetPoint answers, as a user's pick would.</summary>
         public static double[] PickedPoint = new double[3];
+
+        static App()
+        {
+            // A program that drew into the stand-in prints what it was given to draw as it ends.
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+            {
+                foreach (object item in Drawing?.Layers.Cast<object>().Concat(Drawing.ModelSpace) ?? new object[0])
+                    Console.WriteLine(item);
+            };
+        }
+
+        internal static string Points(double[] xyz) =>
+            string.Join(" ", Enumerable.Range(0, xyz.Length / 3).Select(i => string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###})", xyz[3 * i], xyz[3 * i + 1])));
 
         public bool Visible { get; set; }
         public Documents Documents => new Documents();
@@ -54,6 +69,7 @@ namespace AutoCADStub
     {
         public string Name;
         public int color { get; set; }
+        public override string ToString() => $"layer {Name}, colour {color}";
     }
 
     public class Utility
@@ -92,6 +108,8 @@ namespace AutoCADStub
         public string Layer { get; set; }
         public bool Closed { get; set; }
         public void SetBulge(int index, double bulge) => Bulges[index] = bulge;
+        public override string ToString() =>
+            $"polyline on {Layer}{(Closed ? ", closed" : "")}: {App.Points(Coordinates)}, bulges {string.Join(" ", Bulges.Select(b => b.ToString("0.###", CultureInfo.InvariantCulture)))}";
     }
 
     public class Circle
@@ -99,6 +117,7 @@ namespace AutoCADStub
         public double[] Center;
         public double Radius;
         public string Layer { get; set; }
+        public override string ToString() => $"circle on {Layer}: centre {App.Points(Center)}, radius {Radius.ToString("0.###", CultureInfo.InvariantCulture)}";
     }
 
     public class Hatch
@@ -111,5 +130,6 @@ namespace AutoCADStub
         public void AppendOuterLoop(object entities) => OuterLoop = (object[])((object[])entities).Clone();
         public void Evaluate() => Evaluated = true;
         public void Update() { }
+        public override string ToString() => $"hatch {PatternName} on {Layer}{(Evaluated ? "" : ", not evaluated")}";
     }
 }
