@@ -596,63 +596,9 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             string errorLocation,
             Action<int, string> reportProgress = null)
         {
-            // This map gathers distinct sections across all frames. It is written to FEA_Sections
-            // once, after the frame loop, so each key gets a single row.
-            var sectionByWH = new Dictionary<(double Width, double Height, int Shape),
-                                             (int SectionNo, int ShapeType, string Material, double Tw, double Tf)>();
-            int nextSectionNo = 1;
-
-            (int SectionNo, int ShapeType) GetOrAddSection(double inWidth, double inHeight, string material, string propName)
-            {
-                // Material text is reduced to three classes. A value equal to "Steel" once spaces
-                // are removed and case is ignored becomes STEEL, any other non-blank text becomes
-                // CONCRETE, and blank becomes NONE. The reader has already mapped names to
-                // CONCRETE/STEEL/NONE, so NONE from the reader ends up as CONCRETE here.
-                material = string.IsNullOrWhiteSpace(material)
-                    ? "NONE"
-                    : string.Equals(material.Replace(" ", ""), "Steel", StringComparison.OrdinalIgnoreCase) ? "STEEL" : "CONCRETE";
-                inWidth = Math.Round(inWidth, 3);
-                inHeight = Math.Round(inHeight, 3);
-                // A section whose width and height are both 10 mm or less is marked NONE whatever
-                // its material. This runs after the 3-place rounding, so 10.0004 rounds to 10.0
-                // and is included.
-                if (inWidth <= 10.0 && inHeight <= 10.0) material = "NONE";
-
-                // Steel sections are classified by property name and dimensions; every other
-                // material is classified by dimensions alone.
-                int shapeType = material == "STEEL"
-                    ? SteelSectionProfile.ClassifyByName(propName, inWidth, inHeight)
-                    : SteelSectionProfile.DimensionalShape(inWidth, inHeight);
-                SteelSectionProfile.DeriveThickness(shapeType, inWidth, inHeight, out double tw, out double tf);
-
-                double keyWidth, keyHeight;
-                // Round-like shapes are keyed by their largest dimension with height 0. A 500×500
-                // circle and a 500×499.9 one therefore share a key, while rectangles keep both
-                // dimensions.
-                if (SteelSectionProfile.IsRoundLike(shapeType))
-                {
-                    keyWidth = Math.Round(Math.Max(inWidth, inHeight), 3);
-                    keyHeight = 0.0;
-                }
-                else
-                {
-                    keyWidth = inWidth;
-                    keyHeight = inHeight;
-                }
-
-                // The key includes the shape type, so equal dimensions with different shapes get
-                // separate section numbers. The material is not part of the key, so the first
-                // material seen for a key is the one stored.
-                var key = (keyWidth, keyHeight, shapeType);
-                if (sectionByWH.TryGetValue(key, out var existing))
-                    return (existing.SectionNo, existing.ShapeType);
-
-                // Section numbers start at 1 and follow the order in which frames first use each
-                // distinct key. They are not tied to ETABS property names.
-                int sectionNo = nextSectionNo++;
-                sectionByWH[key] = (sectionNo, shapeType, material, tw, tf);
-                return (sectionNo, shapeType);
-            }
+            // Distinct sections across all frames, written to FEA_Sections once, after the frame
+            // loop, so each key gets a single row.
+            var sectionRegistry = new SectionRegistry();
 
             try
             {
@@ -781,7 +727,10 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         double topZ = Math.Max(p1.Z, p2.Z);
                         if (!levelByElevation.TryGetValue(topZ, out int levelNo)) levelNo = 0;
 
-                        var assigned = GetOrAddSection(section.Width, section.Height, section.Material, frame.Prop);
+                        // The reader has already mapped names to CONCRETE/STEEL/NONE, so NONE
+                        // from the reader ends up as CONCRETE here.
+                        var assigned = sectionRegistry.GetOrAdd(section.Width, section.Height, section.Material,
+                            (w, h) => SteelSectionProfile.ClassifyByName(frame.Prop, w, h));
 
                         var memberParams = new Dictionary<string, object>
                         {
@@ -827,27 +776,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     }
                 }
 
-                if (sectionByWH.Count > 0)
-                {
-                    // The thickness columns must exist before the Tw/Tf insert below can succeed.
-                    SteelSectionProfile.EnsureThicknessColumns(sqlCommand, saveLocation, errorLocation);
-                    var sectionBatch = new List<(string sql, Dictionary<string, object> parameters)>(sectionByWH.Count);
-                    foreach (var entry in sectionByWH)
-                    {
-                        // Width and Height come from the dictionary key, so round-like sections
-                        // are stored with Height 0 and the largest dimension as Width.
-                        sectionBatch.Add((
-                            @"INSERT INTO FEA_Sections (SectionNo, ShapeType, Width, Height, Material, Tw, Tf)
-                                                VALUES (@SectionNo, @ShapeType, @Width, @Height, @Material, @Tw, @Tf)",
-                            new Dictionary<string, object>
-                            {
-                                { "@SectionNo", entry.Value.SectionNo }, { "@ShapeType", entry.Value.ShapeType },
-                                { "@Width", entry.Key.Width }, { "@Height", entry.Key.Height },
-                                { "@Material", entry.Value.Material }, { "@Tw", entry.Value.Tw }, { "@Tf", entry.Value.Tf }
-                            }));
-                    }
-                    sqlCommand.Execute_CRUDBatch(saveLocation, errorLocation, sectionBatch);
-                }
+                sectionRegistry.Insert(sqlCommand, saveLocation, errorLocation);
 
                 // Sections are inserted before the member, assignment and mark rows that reference
                 // them by number.
@@ -1165,34 +1094,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 if (batch.Count > 0)
                     sqlCommand.Execute_CRUDBatch(saveLocation, errorLocation, batch);
 
-                // Every support that is an end of a column member gets one footing design row. The
-                // column width and height come from that column's section, and the remaining
-                // fields get fixed starting values. DISTINCT drops exact duplicate rows, but a
-                // support shared by columns of different sections still gives one row per section.
-                sqlCommand.Execute_CRUD(saveLocation, errorLocation,
-                    "INSERT INTO Foundation_Isolated_TempSaveDesign ( Support, Status,Assign, Mark,MaterialProperties, SoilProperties, ColumnLocation, ColumnWidth, ColumnHeight,OffsetX,OffsetY, FootWidth,FootBase,FootThickness,FootDepth,MainRebar, LayerX, LayerY,Cover, SoilRatio, ShearRatio, GroupDesign, FlipX, FlipY) SELECT DISTINCT sr.SupportNumber AS Support, 'Design' AS Status, 'Not Assigned' AS Assign, 'None' AS Mark, 1 AS MaterialProperties, 1 AS SoilProperties, 'Center' AS ColumnLocation, fs.Width AS ColumnWidth, fs.Height AS ColumnHeight, 0 AS OffsetX, 0 AS OffsetY, 1 AS FootWidth, 1 AS FootBase, 0.35 AS FootThickness, 1 AS FootDepth, 16 AS MainRebar, 4 AS LayerX, 4 AS LayerY, 0.075 AS Cover, 1 AS SoilRatio, 1 AS ShearRatio, 'None' AS GroupDesign, 'No' AS FlipX, 'No' AS FlipY FROM StressList_Reaction sr JOIN FEA_Nodes fn ON sr.SupportNumber = fn.Node JOIN FEA_Column_Member fcm ON fn.Node IN (fcm.NodeStart, fcm.NodeEnd) JOIN FEA_MemberAssign fma ON fcm.MemberNo = fma.MemberNo JOIN FEA_Sections fs ON fma.SectionNo = fs.SectionNo;",
-                    null);
-                // One service and one ultimate pressure row per support, all zeroed, to be filled
-                // in later.
-                sqlCommand.Execute_CRUD(saveLocation, errorLocation,
-                    "INSERT INTO Foundation_Isolated_TempSavePressureStress (Support, caseType, zone, ex, ey, x1, x2, y1, y2, q1, q2, q3, q4) SELECT DISTINCT sr.SupportNumber AS Support, 'Service' AS caseType, 'Case 1' AS zone, 0 AS ex, 0 AS ey, 0 AS x1, 0 AS x2, 0 AS y1, 0 AS y2, 0 AS q1, 0 AS q2, 0 AS q3, 0 AS q4 FROM StressList_Reaction sr;",
-                    null);
-                sqlCommand.Execute_CRUD(saveLocation, errorLocation,
-                    "INSERT INTO Foundation_Isolated_TempSavePressureStress (Support, caseType, zone, ex, ey, x1, x2, y1, y2, q1, q2, q3, q4) SELECT DISTINCT sr.SupportNumber AS Support, 'Ultimate' AS caseType, 'Case 1' AS zone, 0 AS ex, 0 AS ey, 0 AS x1, 0 AS x2, 0 AS y1, 0 AS y2, 0 AS q1, 0 AS q2, 0 AS q3, 0 AS q4 FROM StressList_Reaction sr;",
-                    null);
-                // Two zeroed load rows per footing, service and ultimate. These read from the
-                // design table, so they must run after the insert above.
-                sqlCommand.Execute_CRUD(saveLocation, errorLocation,
-                    "INSERT INTO Foundation_Isolated_TempColumnLoad (Mark, LoadLocation, Axial, MomentX, MomentY, ShearX, ShearY, FactorValue, ComboName) SELECT Support AS Mark, 'Service' AS LoadLocation, 0 AS Axial, 0 AS MomentX, 0 AS MomentY, 0 AS ShearX, 0 AS ShearY, 0 AS FactorValue, 'None' AS ComboName FROM Foundation_Isolated_TempSaveDesign UNION ALL SELECT Support AS Mark, 'Ultimate' AS LoadLocation, 0 AS Axial, 0 AS MomentX, 0 AS MomentY, 0 AS ShearX, 0 AS ShearY, 0 AS FactorValue, 'None' AS ComboName FROM Foundation_Isolated_TempSaveDesign;",
-                    null);
-                // Adds a footing level for each support elevation, rounded to 2 places, that is
-                // not already in FEA_Levels. New numbers continue after the current maximum in
-                // elevation order. Height is the gap to the next lower new elevation, or the
-                // elevation itself for the lowest. For example, new elevations -1500 and -1000
-                // after a maximum level of 4 become levels 5 and 6, with heights -1500 and 500.
-                sqlCommand.Execute_CRUD(saveLocation, errorLocation,
-                    "WITH MaxLevel AS ( SELECT IFNULL(MAX(LevelNo), 0) AS MaxLevelNo FROM FEA_Levels ), NewLevels AS ( SELECT ROW_NUMBER() OVER (ORDER BY Elevation) AS rn, Elevation FROM ( SELECT DISTINCT ROUND(fn.Z_Coordinate, 2) AS Elevation FROM Foundation_Isolated_TempSaveDesign tf JOIN FEA_Nodes fn ON tf.Support = fn.Node WHERE NOT EXISTS ( SELECT 1 FROM FEA_Levels fl WHERE fl.Elevation = ROUND(fn.Z_Coordinate, 2) ) ) AS ElevationLevels ) INSERT INTO FEA_Levels (LevelNo, LevelName, Height, Elevation) SELECT (SELECT MaxLevelNo FROM MaxLevel) + rn AS LevelNo, CAST(ROUND(Elevation / 1000.0, 2) AS TEXT) || 'm - Footing' AS LevelName, CASE WHEN LAG(Elevation) OVER (ORDER BY Elevation) IS NULL THEN Elevation ELSE Elevation - LAG(Elevation) OVER (ORDER BY Elevation) END AS Height, Elevation FROM NewLevels ORDER BY LevelNo;",
-                    null);
+                extractGeneral.SeedIsolatedFootingTables(saveLocation, errorLocation);
 
                 // The signature is written only after every insert has run. An exception before
                 // this line leaves the old signature in place, and the tables were already

@@ -1598,6 +1598,134 @@ GetColumnElementProperties(string saveLocation, string errorLocation, string mem
 
 
 
+        /// <summary>
+        /// Seeds the isolated footing working tables from the reactions just written to
+        /// StressList_Reaction and adds any missing footing levels. Each extractor clears these
+        /// tables before it writes its reactions and calls this after.
+        /// </summary>
+        public void SeedIsolatedFootingTables(string saveLocation, string errorLocation)
+        {
+            var sqlcmd = new SQLCommandLibrary();
+
+            // One design row is seeded per support that has a column member ending at its
+            // node, with default footing dimensions and the column size taken from its
+            // section. Supports with no column member in FEA_Column_Member get no design row.
+            // A support touched by several columns or sections can get more than one row,
+            // because DISTINCT only removes rows that are fully identical.
+            sqlcmd.Execute_CRUD(saveLocation, errorLocation,
+                @"INSERT INTO Foundation_Isolated_TempSaveDesign (
+                Support,
+                Status,
+                Assign,
+                Mark,
+                MaterialProperties,
+                SoilProperties,
+                ColumnLocation,
+                ColumnWidth,
+                ColumnHeight,
+                OffsetX,
+                OffsetY,
+                FootWidth,
+                FootBase,
+                FootThickness,
+                FootDepth,
+                MainRebar,
+                LayerX,
+                LayerY,
+                Cover,
+                SoilRatio,
+                ShearRatio,
+                GroupDesign,
+                FlipX,
+                FlipY
+            ) SELECT DISTINCT
+                sr.SupportNumber AS Support,
+                'Design' AS Status,
+                'Not Assigned' AS Assign,
+                'None' AS Mark,
+                1 AS MaterialProperties,
+                1 AS SoilProperties,
+                'Center' AS ColumnLocation,
+                fs.Width AS ColumnWidth,
+                fs.Height AS ColumnHeight,
+                0 AS OffsetX,
+                0 AS OffsetY,
+                1 AS FootWidth,
+                1 AS FootBase,
+                0.35 AS FootThickness,
+                1 AS FootDepth,
+                16 AS MainRebar,
+                4 AS LayerX,
+                4 AS LayerY,
+                0.075 AS Cover,
+                1 AS SoilRatio,
+                1 AS ShearRatio,
+                'None' AS GroupDesign,
+                'No' AS FlipX,
+                'No' AS FlipY
+            FROM StressList_Reaction sr
+            JOIN FEA_Nodes fn ON sr.SupportNumber = fn.Node
+            JOIN FEA_Column_Member fcm ON fn.Node IN (fcm.NodeStart, fcm.NodeEnd)
+            JOIN FEA_MemberAssign fma ON fcm.MemberNo = fma.MemberNo
+            JOIN FEA_Sections fs ON fma.SectionNo = fs.SectionNo;", null);
+
+            // Every support with reactions gets one zeroed Service pressure row and one zeroed
+            // Ultimate pressure row, whether or not it received a design row.
+            sqlcmd.Execute_CRUD(saveLocation, errorLocation,
+                @"INSERT INTO Foundation_Isolated_TempSavePressureStress (Support, caseType, zone, ex, ey, x1, x2, y1, y2, q1, q2, q3, q4)
+            SELECT DISTINCT sr.SupportNumber AS Support, 'Service' AS caseType, 'Case 1' AS zone, 0 AS ex, 0 AS ey, 0 AS x1, 0 AS x2, 0 AS y1, 0 AS y2, 0 AS q1, 0 AS q2, 0 AS q3, 0 AS q4
+            FROM StressList_Reaction sr;", null);
+
+            sqlcmd.Execute_CRUD(saveLocation, errorLocation,
+                @"INSERT INTO Foundation_Isolated_TempSavePressureStress (Support, caseType, zone, ex, ey, x1, x2, y1, y2, q1, q2, q3, q4)
+            SELECT DISTINCT sr.SupportNumber AS Support, 'Ultimate' AS caseType, 'Case 1' AS zone, 0 AS ex, 0 AS ey, 0 AS x1, 0 AS x2, 0 AS y1, 0 AS y2, 0 AS q1, 0 AS q2, 0 AS q3, 0 AS q4
+            FROM StressList_Reaction sr;", null);
+
+            // Column load rows are built from the design table, not from the reactions. They
+            // are duplicated wherever the design table holds duplicates per support.
+            sqlcmd.Execute_CRUD(saveLocation, errorLocation,
+                @"INSERT INTO Foundation_Isolated_TempColumnLoad (Mark, LoadLocation, Axial, MomentX, MomentY, ShearX, ShearY, FactorValue, ComboName)
+            SELECT Support AS Mark, 'Service' AS LoadLocation, 0 AS Axial, 0 AS MomentX, 0 AS MomentY, 0 AS ShearX, 0 AS ShearY, 0 AS FactorValue, 'None' AS ComboName
+            FROM Foundation_Isolated_TempSaveDesign
+            UNION ALL
+            SELECT Support AS Mark, 'Ultimate' AS LoadLocation, 0 AS Axial, 0 AS MomentX, 0 AS MomentY, 0 AS ShearX, 0 AS ShearY, 0 AS FactorValue, 'None' AS ComboName
+            FROM Foundation_Isolated_TempSaveDesign;", null);
+
+            // New levels are numbered after the current highest LevelNo, or from 1 if
+            // FEA_Levels is empty. They are ordered by elevation, rounded to 2 decimals, and
+            // only elevations not already present are added. Height is measured from the
+            // previous new level; the lowest new level uses its own elevation. The name
+            // divides by 1000, so 1500 becomes "1.5m - Footing".
+            sqlcmd.Execute_CRUD(saveLocation, errorLocation,
+                @"WITH MaxLevel AS (
+                SELECT IFNULL(MAX(LevelNo), 0) AS MaxLevelNo FROM FEA_Levels
+            ),
+            NewLevels AS (
+                SELECT 
+                    ROW_NUMBER() OVER (ORDER BY Elevation) AS rn,
+                    Elevation
+                FROM (
+                    SELECT DISTINCT ROUND(fn.Z_Coordinate, 2) AS Elevation
+                    FROM Foundation_Isolated_TempSaveDesign tf
+                    JOIN FEA_Nodes fn ON tf.Support = fn.Node
+                    WHERE NOT EXISTS (
+                        SELECT 1 FROM FEA_Levels fl WHERE fl.Elevation = ROUND(fn.Z_Coordinate, 2)
+                    )
+                ) AS ElevationLevels
+            )
+            INSERT INTO FEA_Levels (LevelNo, LevelName, Height, Elevation)
+            SELECT
+                (SELECT MaxLevelNo FROM MaxLevel) + rn AS LevelNo,
+                CAST(ROUND(Elevation / 1000.0, 2) AS TEXT) || 'm - Footing' AS LevelName,
+                CASE
+                    WHEN LAG(Elevation) OVER (ORDER BY Elevation) IS NULL THEN Elevation
+                    ELSE Elevation - LAG(Elevation) OVER (ORDER BY Elevation)
+                END AS Height,
+                Elevation
+            FROM NewLevels
+            ORDER BY LevelNo;", null);
+        }
+
         public void ClearFEAData(string saveLocation, string errorLocation)
         {
             // These tables are emptied one at a time, in this order. A failure in ClearTable stops

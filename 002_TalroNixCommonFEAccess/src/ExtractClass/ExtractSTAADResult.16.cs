@@ -59,45 +59,6 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         readonly SQLCommandLibrary sqlCommand = new SQLCommandLibrary();
         readonly ExtractGeneralResult extractGeneral = new ExtractGeneralResult();
 
-        // Cross-section registry keyed by (width, height, shape).
-        static (int sectionNo, int shape) GetOrAddSection(
-            double inWidth, double inHeight, string material, string profileName,
-            ref SectionRegistry a)
-        {
-            // Any material other than a blank one or "Steel", in any case or spacing, is treated
-            // as concrete.
-            material = string.IsNullOrWhiteSpace(material) ? "NONE"
-                     : (string.Equals(material.Replace(" ", ""), "Steel", StringComparison.OrdinalIgnoreCase) ? "STEEL" : "CONCRETE");
-            inWidth = Math.Round(inWidth, 3); inHeight = Math.Round(inHeight, 3);
-            // When both sizes are 10 or less the material is forced to NONE, so the shape is taken
-            // from dimensions even for steel.
-            if (inWidth <= 10 && inHeight <= 10) material = "NONE";
-
-            // Resolve the shape from material, profile name and dimensions.
-            int shape = material == "STEEL"
-                ? SteelSectionProfile.ClassifyByName(profileName, inWidth, inHeight)
-                : SteelSectionProfile.DimensionalShape(inWidth, inHeight);
-
-            SteelSectionProfile.DeriveThickness(shape, inWidth, inHeight, out var thicknessT, out var thicknessR);
-
-            // Round shapes share a section per outer diameter.
-            bool isRoundS = SteelSectionProfile.IsRoundLike(shape);
-            // Round shapes are keyed by the larger dimension with height 0, so 300 x 299.9 and
-            // 299.9 x 300 share one section.
-            double secW = isRoundS ? Math.Round(Math.Max(inWidth, inHeight), 3) : inWidth;
-            double secH = isRoundS ? 0 : inHeight;
-
-            var key = (secW, secH, shape);
-            // The first registration wins; later calls with the same key keep the first material
-            // and thicknesses.
-            if (a.sectionByWH.TryGetValue(key, out var ex)) return (ex.Item1, ex.Item2);
-            // Section numbers come from a running counter in the registry and are given out once
-            // per new key.
-            int no = a.nextSectionNo++;
-            a.sectionByWH[key] = (no, shape, material, thicknessT, thicknessR);
-            return (no, shape);
-        }
-
         // Build the member-force param dictionary with top/bottom X moments
         // and zero displacements.
         internal static Dictionary<string, object> BuildMemberForceParameters(

@@ -14,14 +14,9 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 if (!IsStaadRunning()) { MessageBox.Show("STAAD is not running. Please start STAAD and try again.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); return; }
 
 
-                // Holds one entry per distinct (W, H, MaterialNo); GetOrAddSection hands out
-                // numbers from nextSectionNo as new keys appear.
-                var sections = new SectionRegistry
-                {
-                    sectionByWH = new Dictionary<(double W, double H, int MaterialNo), (int SectionNo, int ShapeType, string Material, double Tw, double Tf)>(),
-                    // Section numbers to ensure uniqueness across different sections
-                    nextSectionNo = 1
-                };
+                // Holds one entry per distinct (W, H, shape); GetOrAdd hands out numbers from 1 as
+                // new keys appear.
+                var sections = new SectionRegistry();
 
                 // Ensure section thickness columns exist before running any section-insert queries.
                 SteelSectionProfile.EnsureThicknessColumns(sqlCommand, saveLocation, errorLocation);
@@ -147,7 +142,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         endNodes[i] = endNode;
                         // Width is rounded to two decimals before scaling by 1000, so 0.304
                         // becomes 0.30 and then 300. Members within 0.005 of each other therefore
-                        // share a section key in GetOrAddSection.
+                        // share a section key in GetOrAdd.
                         widths[i] = Math.Round(width, 2) * 1000;
                         heights[i] = Math.Round(depth, 2) * 1000;
                         offsetStarts[i] = offsetStart;
@@ -222,12 +217,11 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                             levelNo = 0;
 
                         // Get section info with compact shape + width/height and material details.
-                        var (secNumber, designType) = GetOrAddSection(
+                        var (secNumber, designType) = sections.GetOrAdd(
                             widths[i],
                             heights[i],
                             materialNames[i],
-                            beamSectionNames[i],
-                            ref sections);
+                            (w, h) => SteelSectionProfile.ClassifyByName(beamSectionNames[i], w, h));
 
                         // Insert member type (Column or Beam)
                         if (elementType == "Beam")
@@ -299,32 +293,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     }
                 }
                 // All section
-                if (sections.sectionByWH.Count > 0)
-                {
-                    // Section rows come only from GetOrAddSection calls made for members that
-                    // passed the node check.
-                    var insertSection = new List<(string Query, Dictionary<string, object> Params)>(sections.sectionByWH.Count);
-
-                    foreach (var s in sections.sectionByWH)
-                    {
-                        insertSection.Add((
-                            @"INSERT INTO FEA_Sections (SectionNo, ShapeType, Width, Height, Material, Tw, Tf)
-                                                VALUES (@SectionNo, @ShapeType, @Width, @Height, @Material, @Tw, @Tf)",
-                            new Dictionary<string, object>
-                            {
-                                ["@SectionNo"] = s.Value.SectionNo,
-                                ["@ShapeType"] = s.Value.ShapeType,
-                                ["@Width"] = s.Key.W,
-                                ["@Height"] = s.Key.H,
-                                ["@Material"] = s.Value.Material,
-                                ["@Tw"] = s.Value.Tw,
-                                ["@Tf"] = s.Value.Tf
-                            }
-                        ));
-                    }
-
-                    sqlCommand.Execute_CRUDBatch(saveLocation, errorLocation, insertSection);
-                }
+                sections.Insert(sqlCommand, saveLocation, errorLocation);
 
                 // Each list is sent as a separate batch, and an empty list is skipped.
                 if (insertBeam.Count > 0) sqlCommand.Execute_CRUDBatch(saveLocation, errorLocation, insertBeam);
