@@ -61,12 +61,12 @@ namespace TalroNix.Tests.Support
     }
 
     /// <summary>
-    /// Answers the message boxes a call shows, as a user would: each is closed when it opens.
-    /// Returns the captions of the boxes closed.
+    /// Answers the message boxes a call shows, as a user would: each is closed when it opens; a
+    /// file dialog is accepted with the given file name. Returns the captions of the boxes closed.
     /// </summary>
     internal static class Dialogs
     {
-        public static List<string> CloseMessageBoxes(Action action)
+        public static List<string> CloseMessageBoxes(Action action, string fileName = null)
         {
             var captions = new List<string>();
             using (var timer = new Timer { Interval = 50 })
@@ -78,12 +78,23 @@ namespace TalroNix.Tests.Support
                         captions.Add(box.Text);
                         box.Close();
                     }
+                    foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm").ToList())
+                    {
+                        Control name = Descendants(dialog).OfType<ComboBox>().First(c => c.Text == "" || c.Text == fileName);
+                        name.Text = fileName;
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    }
                 };
                 timer.Start();
                 action();
                 timer.Stop();
             }
             return captions;
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
     }
 }
