@@ -220,9 +220,9 @@ namespace TalroNix.Common.FEAccess.ExtractClass.ETABS
                     (vxR, vxM, vxL) = GetStress(V2, staLast, i17, i33, i67, i83);
                     (vyR, vyM, vyL) = GetStress(V3, staLast, i17, i33, i67, i83);
                     (tqR, tqM, tqL) = GetStress(T, staLast, i17, i33, i67, i83);
-                    (mxL, mxM, mxR) = GetStress(M2, staLast, i17, i33, i67, i83);
-                    // The same deconstruction as the forward case. Only the local names differ.
-                    var (mm4Lf, mm1Lf, mm2Rf, mm3Rf, mm4Rf, mm1Rf) = GetMajorX(M3, staLast, i17, i33, i67, i83);
+                    (mxR, mxM, mxL) = GetStress(M2, staLast, i17, i33, i67, i83);
+                    // The forward deconstruction with the left and right zones traded.
+                    var (mm4Rf, mm1Rf, mm2Rf, mm3Rf, mm4Lf, mm1Lf) = GetMajorX(M3, staLast, i17, i33, i67, i83);
                     myL = Math.Max(Math.Abs(mm1Lf), Math.Abs(mm4Lf));
                     myM = Math.Max(Math.Abs(mm3Rf), Math.Abs(mm2Rf));
                     myR = Math.Max(Math.Abs(mm4Rf), Math.Abs(mm1Rf));
@@ -233,8 +233,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass.ETABS
                     (vxR, vxM, vxL) = GetStaStress(V2, staLast, i17, i33, i67, i83);
                     (vyR, vyM, vyL) = GetStaStress(V3, staLast, i17, i33, i67, i83);
                     (tqR, tqM, tqL) = GetStaStress(T, staLast, i17, i33, i67, i83);
-                    (mxL, mxM, mxR) = GetStaStress(M2, staLast, i17, i33, i67, i83);
-                    var (mm4Lr, mm1Lr, mm2Rr, mm3Rr, mm4Rr, mm1Rr2) = GetStaMajorX(M3, staLast, i17, i33, i67, i83);
+                    (mxR, mxM, mxL) = GetStaStress(M2, staLast, i17, i33, i67, i83);
+                    var (mm4Rr, mm1Rr2, mm2Rr, mm3Rr, mm4Lr, mm1Lr) = GetStaMajorX(M3, staLast, i17, i33, i67, i83);
                     myL = Math.Max(Math.Abs(mm1Lr), Math.Abs(mm4Lr));
                     myM = Math.Max(Math.Abs(mm3Rr), Math.Abs(mm2Rr));
                     myR = Math.Max(Math.Abs(mm4Rr), Math.Abs(mm1Rr2));
@@ -321,17 +321,16 @@ namespace TalroNix.Common.FEAccess.ExtractClass.ETABS
             if (stress == null || stress.Length == 0 || staNum < 0 || staNum >= stress.Length)
                 return (0, 0, 0);
 
-            // Convert.ToInt32 rounds half to even, so 4.5 becomes 4 and 5.5 becomes 6. This can
-            // differ from the integer division staNum / 2 used for the split.
-            int half = Convert.ToInt32(staNum / 2.0);
+            // staNum is the last index, so the values number staNum + 1 and each half holds half.
+            int half = (staNum + 1) / 2;
             index1 = Math.Max(0, Math.Min(index1, staNum));
             index2 = Math.Max(0, Math.Min(index2, staNum));
             index3 = Math.Max(0, Math.Min(index3, staNum));
             index4 = Math.Max(0, Math.Min(index4, staNum));
 
-            // Example: staNum 9 gives the halves [0..3] and [4..9]. staNum 1 gives an invalid
+            // Example: staNum 19 gives the halves [0..9] and [10..19]. staNum 0 gives an invalid
             // first range, so both halves come back empty.
-            var (data1, data2) = SplitMaxMin(stress, 0, staNum / 2 - 1, staNum / 2, staNum);
+            var (data1, data2) = SplitMaxMin(stress, 0, half - 1, half, staNum);
 
             // Each half is sampled only up to half - 1. A half array shorter than that makes
             // GetStress return zeros.
@@ -375,13 +374,13 @@ namespace TalroNix.Common.FEAccess.ExtractClass.ETABS
             if (stress == null || stress.Length == 0 || staNum < 0 || staNum >= stress.Length)
                 return (0, 0, 0, 0, 0, 0);
 
-            int half = Convert.ToInt32(staNum / 2.0);
+            int half = (staNum + 1) / 2;
             index1 = Math.Max(0, Math.Min(index1, staNum));
             index2 = Math.Max(0, Math.Min(index2, staNum));
             index3 = Math.Max(0, Math.Min(index3, staNum));
             index4 = Math.Max(0, Math.Min(index4, staNum));
 
-            var (data1, data2) = SplitMaxMin(stress, 0, staNum / 2 - 1, staNum / 2, staNum);
+            var (data1, data2) = SplitMaxMin(stress, 0, half - 1, half, staNum);
 
             var (p1L, n1L) = GetMaxMinData(data1, 0, index1);
             var (p1M, n1M) = GetMaxMinData(data1, index2, index3);
