@@ -2248,12 +2248,14 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         sapModel.PropFrame.GetISection(propertyName, ref fileName, ref matProp, ref t3, ref t2,
                                                        ref flangeThickness, ref webThickness, ref bottomWidth, ref bottomFlangeThickness,
                                                        ref color, ref notes, ref guid);
+                        dimA = t3;
+                        dimB = t2;
                         break;
                     case E1.eFramePropType.Channel:
                         sapModel.PropFrame.GetChannel(propertyName, ref fileName, ref matProp, ref t3, ref t2,
                                                       ref flangeThickness, ref webThickness, ref color, ref notes, ref guid);
-                        dimA = flangeThickness;
-                        dimB = webThickness;
+                        dimA = t3;
+                        dimB = t2;
                         break;
                     default:
                         sapModel.PropFrame.GetRectangle(propertyName, ref fileName, ref matProp, ref t3, ref t2, ref color, ref notes, ref guid);
@@ -2310,12 +2312,14 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         sapModel.PropFrame.GetISection(propertyName, ref fileName, ref matProp, ref t3, ref t2,
                                                        ref flangeThickness, ref webThickness, ref bottomWidth, ref bottomFlangeThickness,
                                                        ref color, ref notes, ref guid);
+                        dimA = t3;
+                        dimB = t2;
                         break;
                     case E16.eFramePropType.Channel:
                         sapModel.PropFrame.GetChannel(propertyName, ref fileName, ref matProp, ref t3, ref t2,
                                                       ref flangeThickness, ref webThickness, ref color, ref notes, ref guid);
-                        dimA = flangeThickness;
-                        dimB = webThickness;
+                        dimA = t3;
+                        dimB = t2;
                         break;
                     default:
                         sapModel.PropFrame.GetRectangle(propertyName, ref fileName, ref matProp, ref t3, ref t2, ref color, ref notes, ref guid);
@@ -2378,12 +2382,14 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         sapModel.PropFrame.GetISection(propertyName, ref fileName, ref matProp, ref t3, ref t2,
                                                        ref flangeThickness, ref webThickness, ref bottomWidth, ref bottomFlangeThickness,
                                                        ref color, ref notes, ref guid);
+                        dimA = t3;
+                        dimB = t2;
                         break;
                     case E17.eFramePropType.Channel:
                         sapModel.PropFrame.GetChannel(propertyName, ref fileName, ref matProp, ref t3, ref t2,
                                                       ref flangeThickness, ref webThickness, ref color, ref notes, ref guid);
-                        dimA = flangeThickness;
-                        dimB = webThickness;
+                        dimA = t3;
+                        dimB = t2;
                         break;
                     default:
                         sapModel.PropFrame.GetRectangle(propertyName, ref fileName, ref matProp, ref t3, ref t2, ref color, ref notes, ref guid);
