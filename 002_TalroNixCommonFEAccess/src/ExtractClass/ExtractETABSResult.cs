@@ -1374,13 +1374,13 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                             info.StartIsBottom, info.Length, forces.StepType, forces.Station, forces.P,
                             forces.V2, forces.V3, forces.T, forces.M2, forces.M3);
 
-                        // Positive top moments and negative bottom moments, as magnitudes.
+                        // Top and bottom moments, both sampled as magnitudes; zero stays zero.
                         double topLeft = sampled.MomentXTopLeft <= 0 ? 0.0 : Math.Round(Math.Abs(sampled.MomentXTopLeft), 3);
                         double topMid = sampled.MomentXTopMid <= 0 ? 0.0 : Math.Round(Math.Abs(sampled.MomentXTopMid), 3);
                         double topRight = sampled.MomentXTopRight <= 0 ? 0.0 : Math.Round(Math.Abs(sampled.MomentXTopRight), 3);
-                        double botLeft = sampled.MomentXBotLeft <= 0 ? Math.Round(Math.Abs(sampled.MomentXBotLeft), 3) : 0.0;
-                        double botMid = sampled.MomentXBotMid <= 0 ? Math.Round(Math.Abs(sampled.MomentXBotMid), 3) : 0.0;
-                        double botRight = sampled.MomentXBotRight <= 0 ? Math.Round(Math.Abs(sampled.MomentXBotRight), 3) : 0.0;
+                        double botLeft = sampled.MomentXBotLeft <= 0 ? 0.0 : Math.Round(Math.Abs(sampled.MomentXBotLeft), 3);
+                        double botMid = sampled.MomentXBotMid <= 0 ? 0.0 : Math.Round(Math.Abs(sampled.MomentXBotMid), 3);
+                        double botRight = sampled.MomentXBotRight <= 0 ? 0.0 : Math.Round(Math.Abs(sampled.MomentXBotRight), 3);
 
                         batch.Add((insertBeamSql,
                             BuildBeamRowParams(beamNo, comboName,
