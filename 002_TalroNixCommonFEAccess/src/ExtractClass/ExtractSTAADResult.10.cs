@@ -10,9 +10,6 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         //C:\Users\Public\Documents\Bentley\STAAD.Pro OpenSTAAD\STAADPro.OpenSTAAD\STAADPro.OpenSTAAD.dll
         //You need STAAD installed to find this file    
 
-        static dynamic objOpenSTAAD;
-
-
         /// <summary>
         /// Returns "Two Way" or "One Way" from the shortest-to-longest ratio of the selected beams,
         /// or an empty string after any message box. The 0.5 cut-off is inclusive: lengths 3.0 and

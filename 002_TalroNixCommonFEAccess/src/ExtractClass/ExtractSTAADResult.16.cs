@@ -247,9 +247,15 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             return ints;
         }
 
+        // The stations of one member chain: position along it, then the six force values.
+        struct BeamMomentContext
+        {
+            public List<(double Position, double N, double Mx, double My, double Mxx, double Myy, double SF, double t)> memberMomentLength;
+        }
+
         // Max or min of the selected moment over members whose length lies in
         // [minLength, maxLength]; 0 when no member matches.
-        static double SelectMomentLengthExtreme(Func<(double Length, double MomentXLeft, double MomentXMid, double MomentXRight, double MomentYLeft, double MomentYMid, double MomentYRight, double BetaAngle), double> selector,
+        static double SelectMomentLengthExtreme(Func<(double Position, double N, double Mx, double My, double Mxx, double Myy, double SF, double t), double> selector,
             double minLength, double maxLength, bool getMax,
             ref BeamMomentContext a)
         {

@@ -178,6 +178,28 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 // its errors.
                 aggTasks.Add(Task.Run(() => snapshot.Execute()));
             }
+
+            /// <summary>
+            /// One mark's copied inputs; Execute builds its rows into insertRows[markIdx], queues any
+            /// error in aggErrors and counts the mark in aggProcessed.
+            /// </summary>
+            private sealed class MarkSnapshot
+            {
+                public BeamExtractionState builder;
+                public int markIdx;
+                public string mark;
+                public List<(int, bool)> segments;
+                public (string, string, double, double, double, double, double, double) props;
+                public Dictionary<int, double> lengthSnapshot;
+                public Dictionary<(int, int), double[][]> forcesSnapshot;
+
+                public void Execute()
+                {
+                    try { builder.insertRows[markIdx] = builder.BuildRows(mark, props, segments, lengthSnapshot, forcesSnapshot); }
+                    catch (Exception e) { builder.aggErrors.Enqueue(e); }
+                    finally { System.Threading.Interlocked.Increment(ref builder.aggProcessed); }
+                }
+            }
         }
     }
 }

@@ -1,4 +1,3 @@
-using TalroNix.Common.FEAccess.STAADOpenSTD;
 using TalroNix.Common.HelperFunction;
 
 

@@ -88,7 +88,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 var cached = TryGetCachedSignature(saveLocation, errorLocation, "StressList_StoryDrift", signature);
                 // The stored row count and the current table contents are both checked, so a table
                 // that was emptied after the signature was written still triggers a re-extraction.
-                if (cached.exists && cached.rows > 0 &&
+                if (cached.canSkip && cached.rowCount > 0 &&
                     GetTableRowCount(saveLocation, errorLocation, "StressList_StoryDrift") > 0)
                 {
                     reportProgress?.Invoke(100, "Story drift extraction skipped (cache hit).");

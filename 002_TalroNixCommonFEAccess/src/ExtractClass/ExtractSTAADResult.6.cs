@@ -36,6 +36,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 LoadCombinationData[] dataUltimates = extractGeneral.GetUltimateBeamLoadCombinations(saveLocation, errorLocation);
                 HashSet<int> serviceSet = new(dataServices.Select(c => c.CaseNumber));
                 HashSet<int> ultimateSet = new(dataUltimates.Select(c => c.CaseNumber));
+                var state = new BeamExtractionState { Owner = this, serviceSet = serviceSet, ultimateSet = ultimateSet };
                 int nodeCount;
                 int memberCount2;
                 int relevantCount;
@@ -80,7 +81,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 // so the next run checks everything again.
                 if (dtMembers == null || dtMembers.Rows.Count == 0) return;
 
-                beamMarks = new List<string>(dtMembers.Rows.Count);
+                var beamMarks = state.beamMarks = new List<string>(dtMembers.Rows.Count);
                 foreach (DataRow row in dtMembers.Rows)
                     beamMarks.Add(row[0].ToString());
 
@@ -104,7 +105,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
 
                 DataTable dtNodeCoords = sqlCommand.GetDataTable(saveLocation, errorLocation,
                     @"SELECT Node, X_Coordinate, Y_Coordinate, Z_Coordinate FROM FEA_Nodes");
-                nodeCoords = new Dictionary<int, (double X, double Y, double Z)>(dtNodeCoords.Rows.Count);
+                var nodeCoords = state.nodeCoords = new Dictionary<int, (double X, double Y, double Z)>(dtNodeCoords.Rows.Count);
                 foreach (DataRow nRow in dtNodeCoords.Rows)
                 {
                     nodeCoords[Convert.ToInt32(nRow["Node"])] = (
@@ -114,8 +115,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 }
 
                 Dictionary<string, List<int>> sortedNodesByMark = new(beamMarks.Count);
-                elementPropsByMark = new Dictionary<string, (string ElementType, string MaterialName, double Fc, double Height, double Width, double BetaAngle, double OffsetNear, double OffsetFar)>(beamMarks.Count);
-                API sqlAccess = new();
+                var elementPropsByMark = state.elementPropsByMark = new Dictionary<string, (string ElementType, string MaterialName, double Fc, double Height, double Width, double BetaAngle, double OffsetNear, double OffsetFar)>(beamMarks.Count);
+                ExtractGeneralResult sqlAccess = new();
                 foreach (string mark in beamMarks)
                 {
                     HashSet<int> uniqueNodes = new();
@@ -133,13 +134,13 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     // Nodes are ordered along the beam by coordinate so that consecutive pairs
                     // form the mark's segment chain. Nodes without coordinates are dropped first
                     // so the comparer never looks up a missing key.
-                    sortedNodes.Sort((a, b) => nodeComparer(nodeCoords[a], nodeCoords[b]));
+                    sortedNodes.Sort(state.CompareNodeDistances);
                     sortedNodesByMark[mark] = sortedNodes;
 
                     elementPropsByMark[mark] = sqlAccess.GetElementProperties(saveLocation, errorLocation, mark);
                 }
 
-                segmentMembersByMark = new Dictionary<string, List<(int, bool)>>(beamMarks.Count);
+                var segmentMembersByMark = state.segmentMembersByMark = new Dictionary<string, List<(int, bool)>>(beamMarks.Count);
                 HashSet<int> uniqueMembers = new();
                 foreach (string mark in beamMarks)
                 {
@@ -158,16 +159,16 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     segmentMembersByMark[mark] = segments;
                 }
                 reportProgress?.Invoke(0, "Reading STAAD forces...");
-                loadCaseTitles = new Dictionary<int, string>();
-                memberLengths = new Dictionary<int, double>(uniqueMembers.Count);
-                forcesByMemberCombo = new Dictionary<(int Member, int Combo), double[][]>();
+                var loadCaseTitles = state.loadCaseTitles = new Dictionary<int, string>();
+                var memberLengths = state.memberLengths = new Dictionary<int, double>(uniqueMembers.Count);
+                var forcesByMemberCombo = state.forcesByMemberCombo = new Dictionary<(int Member, int Combo), double[][]>();
                 int[] segCountPerMark = new int[beamMarks.Count];
                 Dictionary<int, List<int>> markIdxByMember = new(uniqueMembers.Count);
                 for (int m = 0; m < beamMarks.Count; m++)
                 {
                     HashSet<int> distinctMembers = new();
                     foreach (var seg in segmentMembersByMark[beamMarks[m]])
-                        distinctMembers.Add(seg.Member);
+                        distinctMembers.Add(seg.Item1);
                     // Counting distinct members, not segments, matters because the countdown below
                     // decreases once per member read.
                     segCountPerMark[m] = distinctMembers.Count;
@@ -178,11 +179,11 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         list.Add(m);
                     }
                 }
-                relevantCombos = null;
-                insertRows = new List<Dictionary<string, object>>[beamMarks.Count];
-                aggTasks = new List<Task>(beamMarks.Count);
-                aggErrors = new ConcurrentQueue<Exception>();
-                aggProcessed = 0;
+                state.relevantCombos = null;
+                var insertRows = state.insertRows = new List<Dictionary<string, object>>[beamMarks.Count];
+                var aggTasks = state.aggTasks = new List<Task>(beamMarks.Count);
+                var aggErrors = state.aggErrors = new ConcurrentQueue<Exception>();
+                state.aggProcessed = 0;
                 double dAggInc = beamMarks.Count == 0 ? 0 : 100.0 / beamMarks.Count;
                 int processed = 0;
                 int memberCount = uniqueMembers.Count;
@@ -206,10 +207,10 @@ namespace TalroNix.Common.FEAccess.ExtractClass
 
                         // Only combinations chosen as service or ultimate are read, which keeps
                         // the per-member reads in step with the selection used in the signature.
-                        relevantCombos = allCaseNumbers.Where(c => serviceSet.Contains(c) || ultimateSet.Contains(c)).ToArray();
+                        int[] relevantCombos = state.relevantCombos = allCaseNumbers.Where(c => serviceSet.Contains(c) || ultimateSet.Contains(c)).ToArray();
 
                         for (int m = 0; m < beamMarks.Count; m++)
-                            if (segCountPerMark[m] == 0) Aggregate(m);
+                            if (segCountPerMark[m] == 0) state.StartMarkAggregation(m);
 
                         foreach (int member in uniqueMembers)
                         {
@@ -246,7 +247,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                             if (markIdxByMember.TryGetValue(member, out var affectedBeams))
                             {
                                 foreach (int m in affectedBeams)
-                                    if (--segCountPerMark[m] == 0) Aggregate(m);
+                                    if (--segCountPerMark[m] == 0) state.StartMarkAggregation(m);
                             }
 
                             int processedNow = ++processed;
@@ -257,7 +258,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
 
                             // aggProcessed is updated from aggregation tasks, so it is read with
                             // Volatile to get a current value on this thread.
-                            int aggCount = System.Threading.Volatile.Read(ref aggProcessed);
+                            int aggCount = System.Threading.Volatile.Read(ref state.aggProcessed);
                             int aggPct = (int)Math.Min(100, aggCount * dAggInc);
                             reportProgress2?.Invoke(aggPct, $"Aggregate - {aggPct}%, {aggCount}/{beamMarks.Count} beams");
                         }

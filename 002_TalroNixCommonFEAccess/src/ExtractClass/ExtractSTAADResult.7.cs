@@ -60,7 +60,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 // A cache hit counts only when the signature matches, the recorded row count is
                 // positive and the table still holds rows. An empty recorded or actual table
                 // forces a fresh extraction.
-                if (colCacheHit.hit && colCacheHit.rowCount > 0 &&
+                if (colCacheHit.canSkip && colCacheHit.rowCount > 0 &&
                     GetTableRowCount(saveLocation, errorLocation, "StressList_Column") > 0)
                 {
                     reportProgress?.Invoke(100, "Column extraction skipped (cache hit).");
@@ -128,7 +128,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 var elementPropsByMark = new Dictionary<string, (string skincuton, string bottomcuton, double haunchStart, double haunchEnd,
                                                                   double optionalhaunchStart, double optionalhaunchEnd, double memberOL,
                                                                   double poisRat)>(columnMarks.Count);
-                API object_FEA = new API();
+                ExtractGeneralResult object_FEA = new ExtractGeneralResult();
 
                 foreach (string mark in columnMarks)
                 {

@@ -1,16 +1,11 @@
 using TalroNix.Common.HelperFunction;
-using TalroNix.Common.Model;
 using TalroNix.Common.FEAccess.StressStored;
 using System.Windows.Forms;
 using ETABSv1;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using TalroNix.Common.Lib.DataStored;
-using TalroNix.Common.FEAccess.ReadInputFile;
-using TalroNix.Common.Lib.GlobalFunction;
 using System;
-using TalroNix.Common.FEAccess.ModelInformation;
 
 namespace TalroNix.Common.FEAccess.ExtractClass
 {
@@ -153,7 +148,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 // 3-bis) Node sequence and element properties per mark
                 var connectionSequenceByMark = new Dictionary<string, List<int>>(steelMarks.Count);
                 var cachedMetaByMark = new Dictionary<string, ValueTuple<string, string, double, double, double, double, double, ValueTuple<double>>>(steelMarks.Count);
-                API deps = new API();
+                ExtractGeneralResult deps = new ExtractGeneralResult();
                 foreach (var mark in steelMarks)
                 {
                     // Collect unique node numbers of the members of the mark

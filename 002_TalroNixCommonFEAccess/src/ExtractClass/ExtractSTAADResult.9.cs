@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TalroNix.Current.Common;
-using TalroNix.Current.Common.HelperFunctions.DataAccess;
-using TalroNix.Common.FEAccess.ModelClass;
 using TalroNix.Common.FEAccess.ExtractClass;
 using System.Runtime.InteropServices;
-using TalroNix.Current.Common.HelperFunctions;
-using AnalyticalData = TalroNix.Current.Common.ModelFEData;
 using System.Runtime.CompilerServices;
 
 namespace TalroNix.Common.FEAccess.ExtractClass
@@ -18,15 +13,16 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         {
             // Peak values over [startLength, endLength]; N and the moments keep only magnitude, so
             // the sign of the extreme is dropped.
-            double N = Math.Abs(SelectMomentLengthExtreme(m => m.N, startLength, endLength, true, memberMomentLength));
-            double Mx = Math.Abs(SelectMomentLengthExtreme(m => m.Mx, startLength, endLength, true, memberMomentLength));
-            double My = Math.Abs(SelectMomentLengthExtreme(m => m.My, startLength, endLength, true, memberMomentLength));
-            double Mxx = Math.Abs(SelectMomentLengthExtreme(m => m.Mxx, startLength, endLength, true, memberMomentLength));
-            double Myy = Math.Abs(SelectMomentLengthExtreme(m => m.Myy, startLength, endLength, true, memberMomentLength));
+            var stations = new BeamMomentContext { memberMomentLength = memberMomentLength };
+            double N = Math.Abs(SelectMomentLengthExtreme(m => m.N, startLength, endLength, true, ref stations));
+            double Mx = Math.Abs(SelectMomentLengthExtreme(m => m.Mx, startLength, endLength, true, ref stations));
+            double My = Math.Abs(SelectMomentLengthExtreme(m => m.My, startLength, endLength, true, ref stations));
+            double Mxx = Math.Abs(SelectMomentLengthExtreme(m => m.Mxx, startLength, endLength, true, ref stations));
+            double Myy = Math.Abs(SelectMomentLengthExtreme(m => m.Myy, startLength, endLength, true, ref stations));
             // Shear is left signed: Shearx takes the extreme with flag true, Sheary the same SF
             // column with flag false, so they can differ in sign.
-            double Shearx = SelectMomentLengthExtreme(m => m.SF, startLength, endLength, true, memberMomentLength);
-            double Sheary = SelectMomentLengthExtreme(m => m.SF, startLength, endLength, false, memberMomentLength);
+            double Shearx = SelectMomentLengthExtreme(m => m.SF, startLength, endLength, true, ref stations);
+            double Sheary = SelectMomentLengthExtreme(m => m.SF, startLength, endLength, false, ref stations);
             return new(N, Mx, My, Mxx, Myy, Shearx, Sheary);
         }
         private void CallbackAddFloor(string GroupNameStr, string TypeFloor)

@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using TalroNix.Common.FEAccess.FormApplication;
 using TalroNix.Common.FEAccess.SQLFunction;
 using TalroNix.Common.FEAccess.StressStored;
 using TalroNix.Common.GraphicsData;
@@ -19,9 +18,6 @@ namespace TalroNix.Common.FEAccess.ExtractClass
     {
         static dynamic objOpenSTAAD;
         private const string ExtractionCacheTableName = "FEA_ExtractionCache";
-        private readonly HelperAPI helperAPI;
-        private readonly SQLCommandLibrary sqlCommand;
-        private readonly ExtractGeneralResult extractGeneral;
 
         #region Import Information Section
 
