@@ -51,33 +51,40 @@ namespace TalroNix.Common.FEAccess.ExtractClass.FrameCe
         {
             var (leftLess, leftMore, midLess, midMore, rightLess, rightMore) = BeamMemLength(totalLength);
 
-            // All three shear zones take the largest signed value, so a wholly negative zone
-            // reports its value closest to zero.
-            double shearLeft = MaxOrMin(stations, s => s.Shear, leftLess, leftMore, getMax: true);
-            double shearMid = MaxOrMin(stations, s => s.Shear, midLess, midMore, getMax: true);
-            double shearRight = MaxOrMin(stations, s => s.Shear, rightLess, rightMore, getMax: true);
+            // Each shear zone takes its largest magnitude, whatever its sign, as the ETABS sampler
+            // does.
+            double shearLeft = Peak(s => s.Shear, leftLess, leftMore);
+            double shearMid = Peak(s => s.Shear, midLess, midMore);
+            double shearRight = Peak(s => s.Shear, rightLess, rightMore);
 
-            // Moment zones also take the largest signed value. The sign of that value alone picks
-            // the top or bottom output.
+            // The largest signed value of a zone gives its bottom (sagging) moment and the smallest
+            // its top (hogging) one, so a zone holding both signs reports both.
             double moLeft = MaxOrMin(
                 stations, s => s.Moment, leftLess, leftMore, getMax: true);
             double moMid = MaxOrMin(
                 stations, s => s.Moment, midLess, midMore, getMax: true);
             double moRight = MaxOrMin(
                 stations, s => s.Moment, rightLess, rightMore, getMax: true);
+            double moLeftMin = MaxOrMin(stations, s => s.Moment, leftLess, leftMore, getMax: false);
+            double moMidMin = MaxOrMin(stations, s => s.Moment, midLess, midMore, getMax: false);
+            double moRightMin = MaxOrMin(stations, s => s.Moment, rightLess, rightMore, getMax: false);
 
             return new WindowedResult
             {
                 ShearLeft = shearLeft,
                 ShearMid = shearMid,
                 ShearRight = shearRight,
-                MomentTopLeft = moLeft >= 0 ? 0 : Math.Round(Math.Abs(moLeft), 3),
-                MomentTopMid = moMid >= 0 ? 0 : Math.Round(Math.Abs(moMid), 3),
-                MomentTopRight = moRight >= 0 ? 0 : Math.Round(Math.Abs(moRight), 3),
+                MomentTopLeft = moLeftMin >= 0 ? 0 : Math.Round(Math.Abs(moLeftMin), 3),
+                MomentTopMid = moMidMin >= 0 ? 0 : Math.Round(Math.Abs(moMidMin), 3),
+                MomentTopRight = moRightMin >= 0 ? 0 : Math.Round(Math.Abs(moRightMin), 3),
                 MomentBotLeft = moLeft >= 0 ? Math.Round(Math.Abs(moLeft), 3) : 0,
                 MomentBotMid = moMid >= 0 ? Math.Round(Math.Abs(moMid), 3) : 0,
                 MomentBotRight = moRight >= 0 ? Math.Round(Math.Abs(moRight), 3) : 0,
             };
+
+            double Peak(Func<Station, double> selector, double minLength, double maxLength) =>
+                Math.Max(MaxOrMin(stations, selector, minLength, maxLength, getMax: true),
+                         -MaxOrMin(stations, selector, minLength, maxLength, getMax: false));
         }
 
         /// <summary>

@@ -1,0 +1,275 @@
+using TalroNix.Common.FEAccess.SQLFunction;
+using TalroNix.Common.FEAccess.StressStored;
+using TalroNix.Common.HelperFunction;
+using TalroNix.Common.GraphicsData;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+
+namespace TalroNix.Common.FEAccess.ExtractClass
+{
+    /// <summary>
+    /// Extracts the model and results of a FrameCe plane frame from its three result files (beam,
+    /// column, reaction), whose locations the host keeps in FEAAccessStoreData. The files are
+    /// comma-separated with one header row, in metres, kN and kN·m (README, "FrameCe result files").
+    /// </summary>
+    internal class ExtractFRAMECeResult
+    {
+        private readonly HelperAPI helperAPI = new HelperAPI();
+        private readonly SQLCommandLibrary sqlCommand = new SQLCommandLibrary();
+        private readonly ExtractGeneralResult extractGeneral = new ExtractGeneralResult();
+
+        // The load (combination title) is field 12 of a beam or column line and field 1 of a
+        // reaction line.
+        private const int MemberLoadField = 12;
+        private const int ReactionLoadField = 1;
+
+        // ===================================================================
+        // Result file locations and counts
+        // ===================================================================
+        public void SetCountBeamLocationFrameCe(string saveLocation, string errorLocation)
+        {
+            var counts = CountAndStore(saveLocation, errorLocation, "FrameCeBeam", FEAAccessStoreData.FrameCeBeamLocation, MemberLoadField);
+            if (counts == null) return;
+            FEAAccessStoreData.FrameCeBeamLineCount = counts.Value.Lines;
+            FEAAccessStoreData.FrameCeBeamLoadCount = counts.Value.Loads;
+        }
+
+        public void SetCountColumnLocationFrameCe(string saveLocation, string errorLocation)
+        {
+            var counts = CountAndStore(saveLocation, errorLocation, "FrameCeColumn", FEAAccessStoreData.FrameCeColumnLocation, MemberLoadField);
+            if (counts == null) return;
+            FEAAccessStoreData.FrameCeColumnLineCount = counts.Value.Lines;
+            FEAAccessStoreData.FrameCeColumnLoadCount = counts.Value.Loads;
+        }
+
+        public void SetCountReactionFrameCe(string saveLocation, string errorLocation)
+        {
+            var counts = CountAndStore(saveLocation, errorLocation, "FrameCeReaction", FEAAccessStoreData.FrameCeReactionLocation, ReactionLoadField);
+            if (counts == null) return;
+            FEAAccessStoreData.FrameCeReactionLineCount = counts.Value.Lines;
+            FEAAccessStoreData.FrameCeReactionLoadCount = counts.Value.Loads;
+        }
+
+        public void GetCountBeamLocationFrameCe(string saveLocation, string errorLocation)
+        {
+            (FEAAccessStoreData.FrameCeBeamLocation, FEAAccessStoreData.FrameCeBeamLineCount, FEAAccessStoreData.FrameCeBeamLoadCount)
+                = ReadStored(saveLocation, errorLocation, "FrameCeBeam");
+        }
+
+        public void GetCountColumnLocationFrameCe(string saveLocation, string errorLocation)
+        {
+            (FEAAccessStoreData.FrameCeColumnLocation, FEAAccessStoreData.FrameCeColumnLineCount, FEAAccessStoreData.FrameCeColumnLoadCount)
+                = ReadStored(saveLocation, errorLocation, "FrameCeColumn");
+        }
+
+        public void GetCountReactionFrameCe(string saveLocation, string errorLocation)
+        {
+            (FEAAccessStoreData.FrameCeReactionLocation, FEAAccessStoreData.FrameCeReactionLineCount, FEAAccessStoreData.FrameCeReactionLoadCount)
+                = ReadStored(saveLocation, errorLocation, "FrameCeReaction");
+        }
+
+        /// <summary>
+        /// Counts the file's data lines and distinct loads and stores them with its location under
+        /// key, key + "LineCount" and key + "LoadCount" in General_Information. Returns null, with
+        /// nothing stored, when the location is not set or the file cannot be read.
+        /// </summary>
+        private (int Lines, int Loads)? CountAndStore(string saveLocation, string errorLocation, string key, string location, int loadField)
+        {
+            try
+            {
+                var rows = ReadRows(location, key, errorLocation);
+                if (rows == null) return null;
+                int loads = Loads(rows, loadField).Count();
+
+                foreach (var (name, value) in new[] { (key, location), (key + "LineCount", rows.Count.ToString()), (key + "LoadCount", loads.ToString()) })
+                    sqlCommand.Execute_CRUD(saveLocation, errorLocation,
+                        "UPDATE General_Information SET Value = @Value WHERE ProjectData = @Key",
+                        new Dictionary<string, object> { { "@Value", value }, { "@Key", name } });
+                return (rows.Count, loads);
+            }
+            catch (Exception e)
+            {
+                helperAPI.LogErrorToFile(e, errorLocation);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The location and counts stored under key; a blank or missing count reads as 0.
+        /// </summary>
+        private (string Location, int Lines, int Loads) ReadStored(string saveLocation, string errorLocation, string key)
+        {
+            DataTable dt = sqlCommand.GetDataTable(saveLocation, errorLocation,
+                "SELECT ProjectData, Value FROM General_Information WHERE ProjectData IN (@Key, @Key || 'LineCount', @Key || 'LoadCount')",
+                new Dictionary<string, object> { { "@Key", key } });
+            var values = new Dictionary<string, string>();
+            foreach (DataRow dr in dt.Rows)
+                values[dr["ProjectData"].ToString()] = dr["Value"]?.ToString();
+
+            values.TryGetValue(key, out string location);
+            values.TryGetValue(key + "LineCount", out string lines);
+            values.TryGetValue(key + "LoadCount", out string loads);
+            int.TryParse(lines, out int lineCount);
+            int.TryParse(loads, out int loadCount);
+            return (location, lineCount, loadCount);
+        }
+
+        // ===================================================================
+        // LoadCombinations
+        // ===================================================================
+        public LoadCombinationData[] GetFrameLoadCombinationBeam(string errorLocation)
+        {
+            return LoadCombinations(FEAAccessStoreData.FrameCeBeamLocation, "FrameCeBeam", MemberLoadField, errorLocation);
+        }
+
+        public LoadCombinationData[] GetFrameLoadCombinationColumn(string errorLocation)
+        {
+            return LoadCombinations(FEAAccessStoreData.FrameCeColumnLocation, "FrameCeColumn", MemberLoadField, errorLocation);
+        }
+
+        /// <summary>
+        /// The footing dialog passes the project file: the reaction file is the one stored in it.
+        /// </summary>
+        public LoadCombinationData[] GetFootingLoadCombinations(string saveLocation)
+        {
+            string errorLocation = GlobalVariable.ErrorLocation;
+            return LoadCombinations(ReadStored(saveLocation, errorLocation, "FrameCeReaction").Location, "FrameCeReaction", ReactionLoadField, errorLocation);
+        }
+
+        /// <summary>
+        /// The file's loads in the order they first appear, numbered from 0 as the ETABS
+        /// combinations are. A location not set or a file that cannot be read gives none.
+        /// </summary>
+        private LoadCombinationData[] LoadCombinations(string location, string key, int loadField, string errorLocation)
+        {
+            try
+            {
+                var rows = ReadRows(location, key, errorLocation);
+                if (rows == null) return Array.Empty<LoadCombinationData>();
+                return Loads(rows, loadField).Select((title, i) => new LoadCombinationData(i, title)).ToArray();
+            }
+            catch (Exception e)
+            {
+                helperAPI.LogErrorToFile(e, errorLocation);
+                return Array.Empty<LoadCombinationData>();
+            }
+        }
+
+        // ===================================================================
+        // NodeCoordinate
+        // ===================================================================
+        /// <summary>
+        /// The nodes are the member ends of the beam and column files, each at the coordinates of
+        /// its first line. Nothing is cleared when neither file gives a member.
+        /// </summary>
+        public void NodeCoordinate(
+            string saveLocation,
+            string errorLocation,
+            Action<int, string> reportProgress = null)
+        {
+            try
+            {
+                var nodes = new Dictionary<string, (double X, double Y, double Z)>();
+                foreach (var m in ReadMemberLines(errorLocation))
+                {
+                    if (!nodes.ContainsKey(m.NodeI)) nodes[m.NodeI] = (m.XI, m.YI, m.ZI);
+                    if (!nodes.ContainsKey(m.NodeJ)) nodes[m.NodeJ] = (m.XJ, m.YJ, m.ZJ);
+                }
+
+                if (nodes.Count == 0)
+                {
+                    reportProgress?.Invoke(100, "No nodes found or error in extraction.");
+                    return;
+                }
+
+                extractGeneral.ClearFEAData(saveLocation, errorLocation);
+                var batch = nodes.Select(n => (
+                    @"INSERT INTO FEA_Nodes (Node, X_Coordinate, Y_Coordinate, Z_Coordinate)
+                                           VALUES (@Node, @X, @Y, @Z)",
+                    new Dictionary<string, object>
+                    {
+                        { "@Node", n.Key }, { "@X", Mm(n.Value.X) }, { "@Y", Mm(n.Value.Y) }, { "@Z", Mm(n.Value.Z) }
+                    })).ToList();
+                sqlCommand.Execute_CRUDBatch(saveLocation, errorLocation, batch);
+                reportProgress?.Invoke(100, string.Format("Node Extract Data - 100% ({0} nodes)", nodes.Count));
+
+                extractGeneral.UpdateNodeCoordinates(saveLocation, errorLocation);
+                extractGeneral.InsertFEALevels(saveLocation, errorLocation);
+            }
+            catch (Exception e)
+            {
+                helperAPI.LogErrorToFile(e, errorLocation);
+                reportProgress?.Invoke(100, "Error: " + e.Message);
+            }
+        }
+
+        // ===================================================================
+        // Result files
+        // ===================================================================
+
+        /// <summary>
+        /// One line of the beam or column file: a station of one member under one load.
+        /// </summary>
+        private sealed class MemberLine
+        {
+            public int Member;
+            public string NodeI, NodeJ, Material, Load;
+            public double XI, YI, ZI, XJ, YJ, ZJ, Width, Depth, Distance, Shear, Moment;
+        }
+
+        /// <summary>
+        /// The lines of the beam file, then of the column file. A file whose location is not set
+        /// adds none (and is logged).
+        /// </summary>
+        private List<MemberLine> ReadMemberLines(string errorLocation)
+        {
+            var rows = (ReadRows(FEAAccessStoreData.FrameCeBeamLocation, "FrameCeBeam", errorLocation) ?? new List<string[]>())
+                .Concat(ReadRows(FEAAccessStoreData.FrameCeColumnLocation, "FrameCeColumn", errorLocation) ?? new List<string[]>());
+            return rows.Select(f => new MemberLine
+            {
+                Member = int.Parse(f[0], CultureInfo.InvariantCulture),
+                NodeI = f[1], XI = Number(f[2]), YI = Number(f[3]), ZI = Number(f[4]),
+                NodeJ = f[5], XJ = Number(f[6]), YJ = Number(f[7]), ZJ = Number(f[8]),
+                Width = Number(f[9]), Depth = Number(f[10]), Material = f[11], Load = f[MemberLoadField],
+                Distance = Number(f[13]), Shear = Number(f[14]), Moment = Number(f[15])
+            }).ToList();
+        }
+
+        /// <summary>
+        /// The data lines of a result file, split at commas and trimmed; the header row and blank
+        /// lines are left out. Null, logged, when the location is not set.
+        /// </summary>
+        private List<string[]> ReadRows(string location, string key, string errorLocation)
+        {
+            if (string.IsNullOrWhiteSpace(location))
+            {
+                helperAPI.StringLogErrorToFile(key + " result file location not set.", errorLocation);
+                return null;
+            }
+            return File.ReadLines(location).Skip(1).Where(line => !string.IsNullOrWhiteSpace(line))
+                .Select(line => line.Split(',').Select(field => field.Trim()).ToArray()).ToList();
+        }
+
+        private static IEnumerable<string> Loads(List<string[]> rows, int loadField)
+        {
+            return rows.Select(f => f[loadField]).Distinct();
+        }
+
+        private static double Number(string field)
+        {
+            return double.Parse(field, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Metres in the files, millimetres in the tables.
+        /// </summary>
+        private static double Mm(double metres)
+        {
+            return Math.Round(metres * 1000.0, 3);
+        }
+    }
+}
