@@ -14,11 +14,11 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             // Peak values over [startLength, endLength]; N and the moments keep only magnitude, so
             // the sign of the extreme is dropped.
             var stations = new BeamMomentContext { memberMomentLength = memberMomentLength };
-            double N = Math.Abs(SelectMomentLengthExtreme(m => m.N, startLength, endLength, true, ref stations));
-            double Mx = Math.Abs(SelectMomentLengthExtreme(m => m.Mx, startLength, endLength, true, ref stations));
-            double My = Math.Abs(SelectMomentLengthExtreme(m => m.My, startLength, endLength, true, ref stations));
-            double Mxx = Math.Abs(SelectMomentLengthExtreme(m => m.Mxx, startLength, endLength, true, ref stations));
-            double Myy = Math.Abs(SelectMomentLengthExtreme(m => m.Myy, startLength, endLength, true, ref stations));
+            double N = Math.Abs(SelectMomentLengthExtreme(m => Math.Abs(m.N), startLength, endLength, true, ref stations));
+            double Mx = Math.Abs(SelectMomentLengthExtreme(m => Math.Abs(m.Mx), startLength, endLength, true, ref stations));
+            double My = Math.Abs(SelectMomentLengthExtreme(m => Math.Abs(m.My), startLength, endLength, true, ref stations));
+            double Mxx = Math.Abs(SelectMomentLengthExtreme(m => Math.Abs(m.Mxx), startLength, endLength, true, ref stations));
+            double Myy = Math.Abs(SelectMomentLengthExtreme(m => Math.Abs(m.Myy), startLength, endLength, true, ref stations));
             // Shear is left signed: Shearx takes the extreme with flag true, Sheary the same SF
             // column with flag false, so they can differ in sign.
             double Shearx = SelectMomentLengthExtreme(m => m.SF, startLength, endLength, true, ref stations);
