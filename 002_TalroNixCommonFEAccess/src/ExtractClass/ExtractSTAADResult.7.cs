@@ -346,9 +346,9 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         }
 
                         // Evaluate Left (0-17%), Mid (33-67%), Right (83-100%)
-                        var (TorsionLeft, AxialLeft, ShearYLeft, ShearXLeft, _, MomentXLeft, MomentYLeft) = BeamMemStressResult(memberForceList, 0, memberLengthLengthwise * 0.17);
-                        var (TorsionMid, AxialMid, ShearYMid, ShearXMid, _, MomentXMid, MomentYMid) = BeamMemStressResult(memberForceList, memberLengthLengthwise * 0.33, memberLengthLengthwise * 0.67);
-                        var (TorsionRight, AxialRight, ShearYRight, ShearXRight, _, MomentXRight, MomentYRight) = BeamMemStressResult(memberForceList, memberLengthLengthwise * 0.83, memberLengthLengthwise);
+                        var (TorsionLeft, AxialLeft, ShearYLeft, ShearXLeft, MomentYLeft, MomentXLeft, MomentXMinLeft) = BeamMemStressResult(memberForceList, 0, memberLengthLengthwise * 0.17);
+                        var (TorsionMid, AxialMid, ShearYMid, ShearXMid, MomentYMid, MomentXMid, MomentXMinMid) = BeamMemStressResult(memberForceList, memberLengthLengthwise * 0.33, memberLengthLengthwise * 0.67);
+                        var (TorsionRight, AxialRight, ShearYRight, ShearXRight, MomentYRight, MomentXRight, MomentXMinRight) = BeamMemStressResult(memberForceList, memberLengthLengthwise * 0.83, memberLengthLengthwise);
 
                         rows.Add(BuildBeamParametersXY(
                             currentMark, loadCaseTitleMap[loadCaseID],
@@ -356,7 +356,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                             AxialLeft, AxialMid, AxialRight,
                             ShearYLeft, ShearYMid, ShearYRight,
                             ShearXLeft, ShearXMid, ShearXRight,
-                            Math.Abs(MomentXLeft), Math.Abs(MomentXMid), Math.Abs(MomentXRight),
+                            Math.Max(Math.Abs(MomentXLeft), Math.Abs(MomentXMinLeft)), Math.Max(Math.Abs(MomentXMid), Math.Abs(MomentXMinMid)), Math.Max(Math.Abs(MomentXRight), Math.Abs(MomentXMinRight)),
                             Math.Abs(MomentYLeft), Math.Abs(MomentYMid), Math.Abs(MomentYRight),
                             props, nodeCon1));
                     }

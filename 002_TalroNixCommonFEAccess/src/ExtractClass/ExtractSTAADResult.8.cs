@@ -336,10 +336,10 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         var midLS = BeamMemStressResult(lengthS, prefixLength * 0.33, prefixLength * 0.67);
                         var midRS = BeamMemStressResult(lengthS, prefixLength * 0.83, prefixLength);
 
-                        // Only the moment components (Item6, Item7) are stored as absolute values;
-                        // axial, shear and torsion keep their sign.
+                        // MomentX is the larger magnitude of Mz's peaks (Item6, Item7) and MomentY
+                        // the My peak (Item5), as beams keep it.
                         outputRows.Add(BuildBeamParametersXYAlt(mark, loadCaseTitles[comboID],
-                            leftS.Item1, midLS.Item1, midRS.Item1, leftS.Item2, midLS.Item2, midRS.Item2, leftS.Item3, midLS.Item3, midRS.Item3, leftS.Item4, midLS.Item4, midRS.Item4, Math.Abs(leftS.Item6), Math.Abs(midLS.Item6), Math.Abs(midRS.Item6), Math.Abs(leftS.Item7), Math.Abs(midLS.Item7), Math.Abs(midRS.Item7),
+                            leftS.Item1, midLS.Item1, midRS.Item1, leftS.Item2, midLS.Item2, midRS.Item2, leftS.Item3, midLS.Item3, midRS.Item3, leftS.Item4, midLS.Item4, midRS.Item4, Math.Max(Math.Abs(leftS.Item6), Math.Abs(leftS.Item7)), Math.Max(Math.Abs(midLS.Item6), Math.Abs(midLS.Item7)), Math.Max(Math.Abs(midRS.Item6), Math.Abs(midRS.Item7)), leftS.Item5, midLS.Item5, midRS.Item5,
                             cachedMeta, tempStoredNode));
                     }
 
