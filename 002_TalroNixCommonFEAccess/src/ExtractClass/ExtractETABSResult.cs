@@ -68,7 +68,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             try
             {
                 // Ensure the Plate table exists (Node1..4 are NOT NULL, thickness/material are NULLable).
-                EnsurePlateElementTable(saveLocation, errorLocation);
+                extractGeneral.EnsurePlateElementTable(saveLocation, errorLocation);
 
                 // Re-extraction should replace existing plate rows, not duplicate them.
                 sqlCommand.ClearTable(saveLocation, errorLocation, "FEA_PlateElement");
@@ -228,18 +228,6 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 sap.AreaObj.GetPoints(name, ref n, ref pts);
                 return pts;
             });
-        }
-
-        /// <summary>
-        /// Creates the plate table only when absent; an existing table keeps its current columns.
-        /// </summary>
-        private void EnsurePlateElementTable(string saveLocation, string errorLocation)
-        {
-            sqlCommand.Execute_CRUD(saveLocation, errorLocation,
-                @"CREATE TABLE IF NOT EXISTS FEA_PlateElement (
-                    PlateNo INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL,
-                    Node1 TEXT NOT NULL, Node2 TEXT NOT NULL, Node3 TEXT NOT NULL, Node4 TEXT NOT NULL,
-                    Thickness REAL, Material TEXT)");
         }
 
         // ===================================================================
@@ -1446,7 +1434,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         /// <summary>
         /// The three displacement columns are always written as 0.
         /// </summary>
-        private static Dictionary<string, object> BuildBeamRowParams(
+        internal static Dictionary<string, object> BuildBeamRowParams(
             int memberNo, string loadCombination,
             double axialL, double axialM, double axialR,
             double shearXL, double shearXM, double shearXR,
@@ -1550,7 +1538,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             env.MomMinorRightU = Math.Max(env.MomMinorRightU, s.MomentMinorRight);
         }
 
-        private static Dictionary<string, object> BuildColumnRowParams(
+        internal static Dictionary<string, object> BuildColumnRowParams(
             int memberNo, string loadCombination, ForceSampler.SampledColumnForces s)
         {
             return new Dictionary<string, object>
@@ -1565,7 +1553,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             };
         }
 
-        private static Dictionary<string, object> BuildSteelRowParams(
+        internal static Dictionary<string, object> BuildSteelRowParams(
             int memberNo, string loadCombination, ForceSampler.SampledColumnForces s)
         {
             return new Dictionary<string, object>
@@ -1580,7 +1568,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             };
         }
 
-        private static Dictionary<string, object> BuildSteelRowParamsFromBeam(
+        internal static Dictionary<string, object> BuildSteelRowParamsFromBeam(
             int memberNo, string loadCombination, ForceSampler.SampledForces b)
         {
             return new Dictionary<string, object>

@@ -243,11 +243,11 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         /// The data lines of a result file, split at commas and trimmed; the header row and blank
         /// lines are left out. Null, logged, when the location is not set.
         /// </summary>
-        private List<string[]> ReadRows(string location, string key, string errorLocation)
+        internal static List<string[]> ReadRows(string location, string key, string errorLocation)
         {
             if (string.IsNullOrWhiteSpace(location))
             {
-                helperAPI.StringLogErrorToFile(key + " result file location not set.", errorLocation);
+                new HelperAPI().StringLogErrorToFile(key + " result file location not set.", errorLocation);
                 return null;
             }
             return File.ReadLines(location).Skip(1).Where(line => !string.IsNullOrWhiteSpace(line))

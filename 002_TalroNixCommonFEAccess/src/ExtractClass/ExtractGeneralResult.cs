@@ -1726,6 +1726,18 @@ GetColumnElementProperties(string saveLocation, string errorLocation, string mem
             ORDER BY LevelNo;", null);
         }
 
+        /// <summary>
+        /// Creates the plate table only when absent; an existing table keeps its current columns.
+        /// </summary>
+        public void EnsurePlateElementTable(string saveLocation, string errorLocation)
+        {
+            new SQLCommandLibrary().Execute_CRUD(saveLocation, errorLocation,
+                @"CREATE TABLE IF NOT EXISTS FEA_PlateElement (
+                    PlateNo INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL,
+                    Node1 TEXT NOT NULL, Node2 TEXT NOT NULL, Node3 TEXT NOT NULL, Node4 TEXT NOT NULL,
+                    Thickness REAL, Material TEXT)");
+        }
+
         public void ClearFEAData(string saveLocation, string errorLocation)
         {
             // These tables are emptied one at a time, in this order. A failure in ClearTable stops
