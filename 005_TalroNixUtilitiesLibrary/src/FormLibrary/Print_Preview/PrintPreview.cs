@@ -62,7 +62,7 @@ public class PrintPreview : Form
       this.AutoScaleMode = AutoScaleMode.None;
       Control.CheckForIllegalCrossThreadCalls = false;
     }
-    public PagePreview.RenderEvent RenderEvent => _renderEvent;
+    public PagePreview.RenderEvent RenderEvent { get => _renderEvent; set => pagePreview.SetRenderEvent(_renderEvent = value); }
 
     public void UpdateDrawing()
     {
@@ -260,10 +260,9 @@ public class PrintPreview : Form
           PdfPage page1 = inputDocument0.Pages[idx];
           outputDocument0.AddPage(page1);
         }
-
-        File.Delete(@path.ToString());//Delete original file
-        outputDocument0.Save(path);//Save merged file in original file path
       }
+      File.Delete(@path.ToString());//Delete original file
+      outputDocument0.Save(path);//Save merged file in original file path
 
     }
 
