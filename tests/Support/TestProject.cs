@@ -92,7 +92,7 @@ namespace TalroNix.Tests.Support
             return captions;
         }
 
-        private static IEnumerable<Control> Descendants(Control control)
+        public static IEnumerable<Control> Descendants(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
