@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using TalroNix.Common.FEAccess.SQLFunction;
 using TalroNix.Common.GraphicsData;
+using TalroNix.Utilities.Library.FormLibrary.Print_Preview;
 
 namespace TalroNix.Example
 {
@@ -67,6 +69,9 @@ namespace TalroNix.Example
                 .Select((p, i) => Convert(values[i], p.ParameterType.IsByRef ? p.ParameterType.GetElementType() : p.ParameterType))
                 .ToArray();
             object target = method.IsStatic ? null : Activator.CreateInstance(type);
+            // A report preview gets the host's render callback at its plainest: the page's two diagonals.
+            if (target is PrintPreview preview)
+                preview.RenderEvent = g => { g.DrawLine(Pens.Black, 0, 0, 595, 842); g.DrawLine(Pens.Black, 595, 0, 0, 842); };
 
             try
             {
