@@ -56,8 +56,7 @@ namespace TalroNix.Tests.Midas
                 p.Execute($"INSERT INTO LoadCombination_{table} (ComboNo, ComboName) VALUES ('0', '{name}')");
         }
 
-        static string Rows(TestProject p, string sql) => string.Join(" ", p.Query(sql).Rows.Cast<DataRow>()
-            .Select(r => string.Join(",", r.ItemArray.Select(v => Convert.ToString(v, CultureInfo.InvariantCulture)))));
+        static string Rows(TestProject p, string sql) => p.Rows(sql);
 
         [Fact]
         public void Locations_AreStored_AndReadBackWhenTheProjectOpens()

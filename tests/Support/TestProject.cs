@@ -44,6 +44,12 @@ namespace TalroNix.Tests.Support
             }
         }
 
+        /// <summary>
+        /// The query's rows as text: fields joined by commas, rows by spaces.
+        /// </summary>
+        public string Rows(string sql) => string.Join(" ", Query(sql).Rows.Cast<DataRow>()
+            .Select(r => string.Join(",", r.ItemArray.Select(v => Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)))));
+
         public void Execute(string sql)
         {
             using (var connection = new SQLiteConnection($"Data Source={SaveLocation};Version=3;"))

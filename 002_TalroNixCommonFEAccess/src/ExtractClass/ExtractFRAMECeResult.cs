@@ -1,3 +1,5 @@
+using TalroNix.Common.FEAccess.ExtractClass.ETABS;
+using TalroNix.Common.FEAccess.ExtractClass.FrameCe;
 using TalroNix.Common.FEAccess.SQLFunction;
 using TalroNix.Common.FEAccess.StressStored;
 using TalroNix.Common.HelperFunction;
@@ -5,7 +7,6 @@ using TalroNix.Common.GraphicsData;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -21,6 +22,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         private readonly HelperAPI helperAPI = new HelperAPI();
         private readonly SQLCommandLibrary sqlCommand = new SQLCommandLibrary();
         private readonly ExtractGeneralResult extractGeneral = new ExtractGeneralResult();
+        // Writes the member, reaction and force rows as it does from MIDAS's files.
+        private readonly ExtractMIDASResult midas = new ExtractMIDASResult();
 
         // The load (combination title) is field 12 of a beam or column line and field 1 of a
         // reaction line.
@@ -187,15 +190,12 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 }
 
                 extractGeneral.ClearFEAData(saveLocation, errorLocation);
-                var batch = nodes.Select(n => (
-                    @"INSERT INTO FEA_Nodes (Node, X_Coordinate, Y_Coordinate, Z_Coordinate)
-                                           VALUES (@Node, @X, @Y, @Z)",
+                sqlCommand.Execute_CRUDBatch(saveLocation, errorLocation, nodes.Select(n => ExtractMIDASResult.Insert("FEA_Nodes",
                     new Dictionary<string, object>
                     {
-                        { "@Node", n.Key }, { "@X", Mm(n.Value.X) }, { "@Y", Mm(n.Value.Y) }, { "@Z", Mm(n.Value.Z) }
-                    })).ToList();
-                sqlCommand.Execute_CRUDBatch(saveLocation, errorLocation, batch);
-                reportProgress?.Invoke(100, string.Format("Node Extract Data - 100% ({0} nodes)", nodes.Count));
+                        { "@Node", n.Key }, { "@X_Coordinate", n.Value.X }, { "@Y_Coordinate", n.Value.Y }, { "@Z_Coordinate", n.Value.Z }
+                    })).ToList());
+                reportProgress?.Invoke(100, "Node Extract Data - 100%");
 
                 extractGeneral.UpdateNodeCoordinates(saveLocation, errorLocation);
                 extractGeneral.InsertFEALevels(saveLocation, errorLocation);
@@ -208,11 +208,131 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         }
 
         // ===================================================================
+        // MemberConnection
+        // ===================================================================
+        /// <summary>
+        /// One member per number of the beam and column files, from its first line. Beam or column
+        /// and the level follow from its end nodes, which NodeCoordinate must have stored first.
+        /// </summary>
+        public void MemberConnection(
+            string saveLocation,
+            string errorLocation,
+            Action<int, string> reportProgress = null)
+        {
+            try
+            {
+                var members = ReadMemberLines(errorLocation).GroupBy(m => m.Member).Select(g => g.First()).ToList();
+                var sectionRegistry = new SectionRegistry();
+                var batch = new List<(string sql, Dictionary<string, object> parameters)>(members.Count * 3);
+
+                for (int i = 0; i < members.Count; i++)
+                {
+                    var m = members[i];
+                    string elementType = null;
+                    try
+                    {
+                        // FrameCe gives no profile name, so a steel section too is classified by
+                        // its dimensions.
+                        elementType = midas.AddMember(saveLocation, errorLocation, sectionRegistry, batch, m.Member, int.Parse(m.NodeI),
+                            int.Parse(m.NodeJ), m.Width, m.Depth, m.Material, SteelSectionProfile.DimensionalShape, 0.0);
+                        ExtractMIDASResult.Report(reportProgress, i, members.Count, "Member Extract Data");
+                    }
+                    catch (Exception ex)
+                    {
+                        helperAPI.LogErrorToFile(ex, errorLocation);
+                        helperAPI.StringLogErrorToFile("Input Invalid!  " + m.Member + "  " + elementType, errorLocation);
+                    }
+                }
+
+                midas.WriteMembers(saveLocation, errorLocation, sectionRegistry, batch);
+            }
+            catch (Exception e)
+            {
+                helperAPI.LogErrorToFile(e, errorLocation);
+                reportProgress?.Invoke(100, "Error: " + e.Message);
+            }
+        }
+
+        // ===================================================================
+        // Results
+        // ===================================================================
+        /// <summary>
+        /// Reaction file fields: Vertical gives Axial, Moment MomentY and Horizontal ShearX (the
+        /// frame's plane is X-Z); MomentX and ShearY are 0.
+        /// </summary>
+        public void ExtractReactionForces(
+            string saveLocation,
+            string errorLocation,
+            Action<int, string> reportProgress = null,
+            Action<int, string> reportProgress2 = null)
+        {
+            midas.WriteReactions(saveLocation, errorLocation, FEAAccessStoreData.FrameCeReactionLocation, "FrameCeReaction",
+                new[] { 2, -1, 4, 3, -1 }, reportProgress, reportProgress2);
+        }
+
+        public void ExtractIndividualBeamForce(
+            string saveLocation,
+            string errorLocation,
+            Action<int, string> reportProgress = null,
+            Action<int, string> reportProgress2 = null)
+        {
+            midas.WriteBeamForces(saveLocation, errorLocation, FrameCeSampler, reportProgress, reportProgress2);
+        }
+
+        public void ExtractIndividualColumnForce(
+            string saveLocation,
+            string errorLocation,
+            Action<int, string> reportProgress = null,
+            Action<int, string> reportProgress2 = null)
+        {
+            midas.WriteColumnForces(saveLocation, errorLocation, FrameCeSampler, reportProgress, reportProgress2);
+        }
+
+        public void ExtractIndividualSteelForce(
+            string saveLocation,
+            string errorLocation,
+            Action<int, string> reportProgress = null,
+            Action<int, string> reportProgress2 = null)
+        {
+            midas.WriteSteelForces(saveLocation, errorLocation, FrameCeSampler, reportProgress, reportProgress2);
+        }
+
+        /// <summary>
+        /// The stations of the beam and column files per member and load, sampled by
+        /// FrameCeForceSampler: the shear is the major shear (ShearX) and the moment the major
+        /// moment, split into top and bottom; the other forces are 0 in a plane frame. Null when
+        /// neither file's location is set.
+        /// </summary>
+        private ExtractMIDASResult.MemberSampler FrameCeSampler(string errorLocation)
+        {
+            var lines = ReadMemberLines(errorLocation);
+            if (lines.Count == 0) return null;
+            var stations = lines.ToLookup(m => (m.Member, m.Load));
+            var lengths = lines.GroupBy(m => m.Member).ToDictionary(g => g.Key,
+                g => extractGeneral.GetDistance3D(g.First().XI, g.First().YI, g.First().ZI, g.First().XJ, g.First().YJ, g.First().ZJ));
+
+            return (member, combo, startIsBottom) =>
+            {
+                lengths.TryGetValue(member, out double length);
+                // A member whose start is not the end nearer the origin is measured from its end.
+                var w = FrameCeForceSampler.Sample(stations[(member, combo)].Select(m => new FrameCeForceSampler.Station(
+                    startIsBottom ? m.Distance : length - m.Distance, m.Shear, m.Moment)).ToList(), length);
+                return new ForceSampler.SampledForces
+                {
+                    ShearXLeft = w.ShearLeft, ShearXMid = w.ShearMid, ShearXRight = w.ShearRight,
+                    MomentXTopLeft = w.MomentTopLeft, MomentXTopMid = w.MomentTopMid, MomentXTopRight = w.MomentTopRight,
+                    MomentXBotLeft = w.MomentBotLeft, MomentXBotMid = w.MomentBotMid, MomentXBotRight = w.MomentBotRight
+                };
+            };
+        }
+
+        // ===================================================================
         // Result files
         // ===================================================================
 
         /// <summary>
-        /// One line of the beam or column file: a station of one member under one load.
+        /// One line of the beam or column file: a station of one member under one load, lengths in
+        /// millimetres.
         /// </summary>
         private sealed class MemberLine
         {
@@ -229,13 +349,14 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         {
             var rows = (ReadRows(FEAAccessStoreData.FrameCeBeamLocation, "FrameCeBeam", errorLocation) ?? new List<string[]>())
                 .Concat(ReadRows(FEAAccessStoreData.FrameCeColumnLocation, "FrameCeColumn", errorLocation) ?? new List<string[]>());
+            Func<string, double> mm = ExtractMIDASResult.Millimetres;
             return rows.Select(f => new MemberLine
             {
-                Member = int.Parse(f[0], CultureInfo.InvariantCulture),
-                NodeI = f[1], XI = Number(f[2]), YI = Number(f[3]), ZI = Number(f[4]),
-                NodeJ = f[5], XJ = Number(f[6]), YJ = Number(f[7]), ZJ = Number(f[8]),
-                Width = Number(f[9]), Depth = Number(f[10]), Material = f[11], Load = f[MemberLoadField],
-                Distance = Number(f[13]), Shear = Number(f[14]), Moment = Number(f[15])
+                Member = int.Parse(f[0]),
+                NodeI = f[1], XI = mm(f[2]), YI = mm(f[3]), ZI = mm(f[4]),
+                NodeJ = f[5], XJ = mm(f[6]), YJ = mm(f[7]), ZJ = mm(f[8]),
+                Width = mm(f[9]), Depth = mm(f[10]), Material = f[11], Load = f[MemberLoadField],
+                Distance = mm(f[13]), Shear = ExtractMIDASResult.Number(f[14]), Moment = ExtractMIDASResult.Number(f[15])
             }).ToList();
         }
 
@@ -257,19 +378,6 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         private static IEnumerable<string> Loads(List<string[]> rows, int loadField)
         {
             return rows.Select(f => f[loadField]).Distinct();
-        }
-
-        private static double Number(string field)
-        {
-            return double.Parse(field, CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>
-        /// Metres in the files, millimetres in the tables.
-        /// </summary>
-        private static double Mm(double metres)
-        {
-            return Math.Round(metres * 1000.0, 3);
         }
     }
 }

@@ -167,28 +167,10 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                             continue;
                         }
 
-                        int memberNo = int.Parse(r[0]), nodeStart = int.Parse(r[4]), nodeEnd = int.Parse(r[5]);
-                        // Throws, and is logged below, when an end node is not in FEA_Nodes.
-                        elementType = extractGeneral.GetElementType(saveLocation, errorLocation, nodeStart, nodeEnd, out int levelNo);
                         // A steel section takes the shape its MIDAS code gave; any other material
                         // is classified by its dimensions, as in the ETABS extractor.
-                        var assigned = sectionRegistry.GetOrAdd(section.SectionWidth, section.SectionHeight,
-                            material.MaterialType, (w, h) => section.SectionType);
-
-                        batch.Add(Insert(elementType == "Beam" ? "FEA_Beam_Member" : "FEA_Column_Member",
-                            new Dictionary<string, object> { { "@MemberNo", memberNo }, { "@NodeStart", nodeStart }, { "@NodeEnd", nodeEnd } }));
-                        // MIDAS's element table carries no end offsets.
-                        batch.Add(Insert("FEA_MemberAssign", new Dictionary<string, object>
-                        {
-                            { "@MemNo", 0 }, { "@SectionNo", assigned.SectionNo }, { "@DesignType", assigned.ShapeType },
-                            { "@LevelNo", levelNo }, { "@ElementType", elementType }, { "@MemberNo", memberNo },
-                            { "@BetaAngle", Number(r[8]) }, { "@OffsetStart", 0.0 }, { "@OffsetEnd", 0.0 }
-                        }));
-                        batch.Add(Insert("FEA_MemberMark", new Dictionary<string, object>
-                        {
-                            { "@MemberNo", memberNo }, { "@ElementType", elementType }, { "@Mark", memberNo },
-                            { "@GroupPart", 0 }, { "@GroupName", "None" }
-                        }));
+                        elementType = AddMember(saveLocation, errorLocation, sectionRegistry, batch, int.Parse(r[0]), int.Parse(r[4]), int.Parse(r[5]),
+                            section.SectionWidth, section.SectionHeight, material.MaterialType, (w, h) => section.SectionType, Number(r[8]));
                         Report(reportProgress, i, beams.Count, "Member Extract Data");
                     }
                     catch (Exception ex)
@@ -198,18 +180,56 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     }
                 }
 
-                sectionRegistry.Insert(sqlCommand, saveLocation, errorLocation);
-                sqlCommand.Execute_CRUDBatch(saveLocation, errorLocation, batch);
-
-                // Levels that no member is assigned to are removed, after the assignments exist.
-                sqlCommand.Execute_CRUD(saveLocation, errorLocation,
-                    "DELETE FROM FEA_Levels WHERE LevelNo NOT IN (SELECT DISTINCT LevelNo FROM FEA_MemberAssign);", null);
+                WriteMembers(saveLocation, errorLocation, sectionRegistry, batch);
             }
             catch (Exception e)
             {
                 helperAPI.LogErrorToFile(e, errorLocation);
                 reportProgress?.Invoke(100, "Error: " + e.Message);
             }
+        }
+
+        /// <summary>
+        /// Adds a member's row in its member table, its assignment (no end offsets: the result
+        /// files carry none) and its mark, the mark being the member number; returns "Beam" or
+        /// "Column", which its end nodes in FEA_Nodes decide with its level. Throws when an end
+        /// node is not there. steelShape classifies a STEEL section (SectionRegistry.GetOrAdd).
+        /// </summary>
+        internal string AddMember(string saveLocation, string errorLocation, SectionRegistry sectionRegistry,
+            List<(string sql, Dictionary<string, object> parameters)> batch, int memberNo, int nodeStart, int nodeEnd,
+            double width, double height, string material, Func<double, double, int> steelShape, double betaAngle)
+        {
+            string elementType = extractGeneral.GetElementType(saveLocation, errorLocation, nodeStart, nodeEnd, out int levelNo);
+            var assigned = sectionRegistry.GetOrAdd(width, height, material, steelShape);
+            batch.Add(Insert(elementType == "Beam" ? "FEA_Beam_Member" : "FEA_Column_Member",
+                new Dictionary<string, object> { { "@MemberNo", memberNo }, { "@NodeStart", nodeStart }, { "@NodeEnd", nodeEnd } }));
+            batch.Add(Insert("FEA_MemberAssign", new Dictionary<string, object>
+            {
+                { "@MemNo", 0 }, { "@SectionNo", assigned.SectionNo }, { "@DesignType", assigned.ShapeType },
+                { "@LevelNo", levelNo }, { "@ElementType", elementType }, { "@MemberNo", memberNo },
+                { "@BetaAngle", betaAngle }, { "@OffsetStart", 0.0 }, { "@OffsetEnd", 0.0 }
+            }));
+            batch.Add(Insert("FEA_MemberMark", new Dictionary<string, object>
+            {
+                { "@MemberNo", memberNo }, { "@ElementType", elementType }, { "@Mark", memberNo },
+                { "@GroupPart", 0 }, { "@GroupName", "None" }
+            }));
+            return elementType;
+        }
+
+        /// <summary>
+        /// Writes the gathered sections and then the member rows, and drops the levels no member
+        /// is assigned to.
+        /// </summary>
+        internal void WriteMembers(string saveLocation, string errorLocation, SectionRegistry sectionRegistry,
+            List<(string sql, Dictionary<string, object> parameters)> batch)
+        {
+            sectionRegistry.Insert(sqlCommand, saveLocation, errorLocation);
+            sqlCommand.Execute_CRUDBatch(saveLocation, errorLocation, batch);
+
+            // Levels that no member is assigned to are removed, after the assignments exist.
+            sqlCommand.Execute_CRUD(saveLocation, errorLocation,
+                "DELETE FROM FEA_Levels WHERE LevelNo NOT IN (SELECT DISTINCT LevelNo FROM FEA_MemberAssign);", null);
         }
 
         public void PlateConnection(string saveLocation, string errorLocation, Action<int, string> reportProgress = null)
@@ -271,18 +291,27 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         // Results
         // ===================================================================
         /// <summary>
-        /// One StressList_Reaction row per selected footing combination (service, then ultimate)
-        /// and support, the supports being the nodes the reaction file lists; then the isolated
-        /// footing tables are seeded from them.
+        /// Reaction file fields: FZ gives Axial, MX MomentX, MY MomentY, FX ShearX, FY ShearY.
         /// </summary>
         public void ExtractReactionForces(string saveLocation, string errorLocation,
             Action<int, string> reportProgress = null, Action<int, string> reportProgress2 = null)
+            => WriteReactions(saveLocation, errorLocation, FEAAccessStoreData.MIDASReactionStressLocation, "MIDASReactionStress",
+                new[] { 4, 5, 6, 2, 3 }, reportProgress, reportProgress2);
+
+        /// <summary>
+        /// One StressList_Reaction row per selected footing combination (service, then ultimate)
+        /// and support, the supports being the nodes the reaction file lists (node, load, ...);
+        /// then the isolated footing tables are seeded from them. fields gives the file field of
+        /// Axial, MomentX, MomentY, ShearX and ShearY, -1 for one the file lacks (0).
+        /// </summary>
+        internal void WriteReactions(string saveLocation, string errorLocation, string location, string key, int[] fields,
+            Action<int, string> reportProgress, Action<int, string> reportProgress2)
         {
             try
             {
                 if (!extractGeneral.CheckFootingCombinations(saveLocation, errorLocation)) return;
 
-                var rows = ExtractFRAMECeResult.ReadRows(FEAAccessStoreData.MIDASReactionStressLocation, "MIDASReactionStress", errorLocation);
+                var rows = ExtractFRAMECeResult.ReadRows(location, key, errorLocation);
                 if (rows == null) return;
                 var reactions = new Dictionary<(string Node, string Load), string[]>();
                 foreach (var r in rows) reactions[(r[0], r[1])] = r;
@@ -300,12 +329,12 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         // Magnitudes rounded to 2 places; a support with no row for the combination
                         // gets zeros, as ETABS gives for a joint without results.
                         reactions.TryGetValue((node, combo), out var r);
-                        double Value(int column) => r == null ? 0.0 : Math.Round(Math.Abs(Number(r[column])), 2);
+                        double Value(int field) => r == null || fields[field] < 0 ? 0.0 : Math.Round(Math.Abs(Number(r[fields[field]])), 2);
                         int supportNo = int.TryParse(node, out int parsed) ? parsed : 0;
                         batch.Add(Insert("StressList_Reaction", new Dictionary<string, object>
                         {
-                            { "@SupportNumber", supportNo }, { "@LoadCombination", combo }, { "@Axial", Value(4) },
-                            { "@MomentX", Value(5) }, { "@MomentY", Value(6) }, { "@ShearX", Value(2) }, { "@ShearY", Value(3) }
+                            { "@SupportNumber", supportNo }, { "@LoadCombination", combo }, { "@Axial", Value(0) },
+                            { "@MomentX", Value(1) }, { "@MomentY", Value(2) }, { "@ShearX", Value(3) }, { "@ShearY", Value(4) }
                         }));
                         reportProgress2?.Invoke(percent, $"Progress - {percent}% , Support {supportNo}");
                     }
@@ -322,12 +351,31 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             }
         }
 
+        public void ExtractIndividualBeamForce(string saveLocation, string errorLocation,
+            Action<int, string> reportProgress = null, Action<int, string> reportProgress2 = null)
+            => WriteBeamForces(saveLocation, errorLocation, MidasSampler, reportProgress, reportProgress2);
+
+        public void ExtractIndividualColumnForce(string saveLocation, string errorLocation,
+            Action<int, string> reportProgress = null, Action<int, string> reportProgress2 = null)
+            => WriteColumnForces(saveLocation, errorLocation, MidasSampler, reportProgress, reportProgress2);
+
+        public void ExtractIndividualSteelForce(string saveLocation, string errorLocation,
+            Action<int, string> reportProgress = null, Action<int, string> reportProgress2 = null)
+            => WriteSteelForces(saveLocation, errorLocation, MidasSampler, reportProgress, reportProgress2);
+
+        /// <summary>
+        /// A member's forces under a combination, in the ETABS sampler's windows; startIsBottom
+        /// tells whether its start is the end nearer the origin, which ETABS reads as the left.
+        /// </summary>
+        internal delegate ForceSampler.SampledForces MemberSampler(int member, string combo, bool startIsBottom);
+
         /// <summary>
         /// A row per beam and selected beam combination, then each beam's "Ultimate" and "Service"
         /// envelope rows: the largest value of each field over the combinations of that kind.
+        /// loadSampler reads the program's force file; it gives null when that can't be read.
         /// </summary>
-        public void ExtractIndividualBeamForce(string saveLocation, string errorLocation,
-            Action<int, string> reportProgress = null, Action<int, string> reportProgress2 = null)
+        internal void WriteBeamForces(string saveLocation, string errorLocation, Func<string, MemberSampler> loadSampler,
+            Action<int, string> reportProgress, Action<int, string> reportProgress2)
         {
             try
             {
@@ -343,13 +391,13 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         ("Service", extractGeneral.GetServiceBeamLoadCombinations(saveLocation, errorLocation)),
                         ("Ultimate", extractGeneral.GetUltimateBeamLoadCombinations(saveLocation, errorLocation))
                     },
-                    reportProgress, reportProgress2);
+                    loadSampler, reportProgress, reportProgress2);
                 if (samples == null) return;
 
-                var rows = samples.Select(s => BeamRow(s.Member, s.Combo, ToBeam(s.Forces))).ToList();
+                var rows = samples.Select(s => BeamRow(s.Member, s.Combo, s.Forces)).ToList();
                 foreach (var beam in samples.GroupBy(s => s.Member))
                     foreach (string kind in new[] { "Ultimate", "Service" })
-                        rows.Add(BeamRow(beam.Key, kind, Envelope(beam.Where(s => s.Label == kind).Select(s => ToBeam(s.Forces)))));
+                        rows.Add(BeamRow(beam.Key, kind, Envelope(beam.Where(s => s.Label == kind).Select(s => s.Forces))));
 
                 WriteRows(saveLocation, errorLocation, "StressList_Beam", rows);
                 reportProgress?.Invoke(100, "Beam extraction complete.");
@@ -363,8 +411,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         /// <summary>
         /// A row per column and selected ultimate column combination.
         /// </summary>
-        public void ExtractIndividualColumnForce(string saveLocation, string errorLocation,
-            Action<int, string> reportProgress = null, Action<int, string> reportProgress2 = null)
+        internal void WriteColumnForces(string saveLocation, string errorLocation, Func<string, MemberSampler> loadSampler,
+            Action<int, string> reportProgress, Action<int, string> reportProgress2)
         {
             try
             {
@@ -374,7 +422,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     MemberNumbers(saveLocation, errorLocation, "SELECT DISTINCT MemberNo FROM FEA_MemberMark WHERE ElementType = 'Column'"),
                     new[] { "FEA_Column_Member" },
                     new[] { ("Ultimate", extractGeneral.GetUltimateLoadCombinations(saveLocation, errorLocation)) },
-                    reportProgress, reportProgress2);
+                    loadSampler, reportProgress, reportProgress2);
                 if (samples == null) return;
 
                 WriteRows(saveLocation, errorLocation, "StressList_Column",
@@ -392,8 +440,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         /// steel combination: columns as columns, every other member as a beam whose major moment
         /// is the larger of its top and bottom moments.
         /// </summary>
-        public void ExtractIndividualSteelForce(string saveLocation, string errorLocation,
-            Action<int, string> reportProgress = null, Action<int, string> reportProgress2 = null)
+        internal void WriteSteelForces(string saveLocation, string errorLocation, Func<string, MemberSampler> loadSampler,
+            Action<int, string> reportProgress, Action<int, string> reportProgress2)
         {
             try
             {
@@ -410,12 +458,12 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 var samples = SampleMembers(saveLocation, errorLocation, helperAPI.DataTableToArray(steel, errorLocation).Distinct(),
                     new[] { "FEA_Beam_Member", "FEA_Column_Member" },
                     new[] { ("Ultimate", extractGeneral.GetUltimateSteelLoadCombinations(saveLocation, errorLocation)) },
-                    reportProgress, reportProgress2);
+                    loadSampler, reportProgress, reportProgress2);
                 if (samples == null) return;
 
                 WriteRows(saveLocation, errorLocation, "StressList_Steel", samples.Select(s => columns.Contains(s.Member)
                     ? ExtractETABSResult.BuildSteelRowParams(s.Member, s.Combo, ToColumn(s.Forces))
-                    : ExtractETABSResult.BuildSteelRowParamsFromBeam(s.Member, s.Combo, ToBeam(s.Forces))).ToList());
+                    : ExtractETABSResult.BuildSteelRowParamsFromBeam(s.Member, s.Combo, s.Forces)).ToList());
                 reportProgress?.Invoke(100, "Steel extraction complete.");
             }
             catch (Exception e)
@@ -427,12 +475,12 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         // ===================================================================
         // Shared helpers
         // ===================================================================
-        private static double Number(string text) => double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
+        internal static double Number(string text) => double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
 
         /// <summary>
         /// Metres rounded to 0.01 m, in millimetres, as the ETABS extractor stores points and sections.
         /// </summary>
-        private static double Millimetres(string metres) => Math.Round(Number(metres), 2) * 1000.0;
+        internal static double Millimetres(string metres) => Math.Round(Number(metres), 2) * 1000.0;
 
         private static bool IsType(string[] element, string type)
             => string.Equals(element[1], type, StringComparison.OrdinalIgnoreCase);
@@ -440,7 +488,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         /// <summary>
         /// One parameterised INSERT whose column names are the parameter names without their "@".
         /// </summary>
-        private static (string sql, Dictionary<string, object> parameters) Insert(string table, Dictionary<string, object> values)
+        internal static (string sql, Dictionary<string, object> parameters) Insert(string table, Dictionary<string, object> values)
             => ($"INSERT INTO {table} ({string.Join(", ", values.Keys.Select(k => k.TrimStart('@')))}) VALUES ({string.Join(", ", values.Keys)})", values);
 
         /// <summary>
@@ -455,7 +503,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         /// <summary>
         /// Reports every 100 rows and at the last one, as the ETABS extractor does.
         /// </summary>
-        private static void Report(Action<int, string> reportProgress, int index, int count, string label)
+        internal static void Report(Action<int, string> reportProgress, int index, int count, string label)
         {
             if (reportProgress == null || ((index + 1) % 100 != 0 && index + 1 != count)) return;
             int percent = (int)((index + 1) * 100.0 / count);
@@ -490,14 +538,10 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             => helperAPI.DataTableToArray(sqlCommand.GetDataTable(saveLocation, errorLocation, sql, null), errorLocation).ToList();
 
         /// <summary>
-        /// Samples each member's stations from the force file under each combination. Members
-        /// without end nodes in the member tables and FEA_Nodes are left out. Null when the force
-        /// file can't be read.
+        /// The MIDAS force file's stations per member and load, sampled in MIDAS's windows; null when
+        /// the file can't be read.
         /// </summary>
-        private List<(int Member, string Label, string Combo, MidasForceSampler.ThreeWindowResult Forces)> SampleMembers(
-            string saveLocation, string errorLocation, IEnumerable<int> members, string[] memberTables,
-            (string Label, LoadCombinationData[] Combos)[] groups,
-            Action<int, string> reportProgress, Action<int, string> reportProgress2)
+        private MemberSampler MidasSampler(string errorLocation)
         {
             var rows = ExtractFRAMECeResult.ReadRows(FEAAccessStoreData.MIDASColumnBeamStressLocation, "MIDASColumnBeamStress", errorLocation);
             if (rows == null) return null;
@@ -510,6 +554,32 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     Torsion = Number(r[6]), MomentMajor = Number(r[7]), MomentMinor = Number(r[8])
                 }).ToList());
 
+            return (member, combo, startIsBottom) =>
+            {
+                stations.TryGetValue((member, combo), out var list);
+                list = list ?? new List<MidasForceSampler.Station>();
+                // The stations reach the member's far end, so the last one gives its length; a
+                // member running away from the origin's side is measured from that end.
+                double length = list.Count > 0 ? list.Max(s => s.Length) : 0.0;
+                if (!startIsBottom)
+                    list = list.Select(s => { s.Length = length - s.Length; return s; }).ToList();
+                return ToBeam(MidasForceSampler.SampleThreeWindows(list, length));
+            };
+        }
+
+        /// <summary>
+        /// Samples each member under each combination with the program's sampler. Members without
+        /// end nodes in the member tables and FEA_Nodes are left out. Null when the sampler's force
+        /// file can't be read.
+        /// </summary>
+        private List<(int Member, string Label, string Combo, ForceSampler.SampledForces Forces)> SampleMembers(
+            string saveLocation, string errorLocation, IEnumerable<int> members, string[] memberTables,
+            (string Label, LoadCombinationData[] Combos)[] groups, Func<string, MemberSampler> loadSampler,
+            Action<int, string> reportProgress, Action<int, string> reportProgress2)
+        {
+            var sample = loadSampler(errorLocation);
+            if (sample == null) return null;
+
             var nodes = sqlCommand.GetDataTable(saveLocation, errorLocation, "SELECT Node, X_Coordinate, Y_Coordinate, Z_Coordinate FROM FEA_Nodes", null)
                 .AsEnumerable().ToDictionary(r => Convert.ToInt32(r["Node"]), r => extractGeneral.GetDistance3D(0, 0, 0,
                     Convert.ToDouble(r["X_Coordinate"]), Convert.ToDouble(r["Y_Coordinate"]), Convert.ToDouble(r["Z_Coordinate"])));
@@ -521,20 +591,13 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     if (nodes.TryGetValue(Convert.ToInt32(r["NodeStart"]), out double start) && nodes.TryGetValue(Convert.ToInt32(r["NodeEnd"]), out double end))
                         startIsBottom[Convert.ToInt32(r["MemberNo"])] = start <= end;
 
-            var samples = new List<(int, string, string, MidasForceSampler.ThreeWindowResult)>();
+            var samples = new List<(int, string, string, ForceSampler.SampledForces)>();
             var included = members.Where(startIsBottom.ContainsKey).ToList();
             ForEachCombo(groups, reportProgress, (label, combo, percent) =>
             {
                 foreach (int member in included)
                 {
-                    stations.TryGetValue((member, combo), out var list);
-                    list = list ?? new List<MidasForceSampler.Station>();
-                    // The stations reach the member's far end, so the last one gives its length;
-                    // a member running away from the origin's side is measured from that end.
-                    double length = list.Count > 0 ? list.Max(s => s.Length) : 0.0;
-                    if (!startIsBottom[member])
-                        list = list.Select(s => { s.Length = length - s.Length; return s; }).ToList();
-                    samples.Add((member, label, combo, MidasForceSampler.SampleThreeWindows(list, length)));
+                    samples.Add((member, label, combo, sample(member, combo, startIsBottom[member])));
                     reportProgress2?.Invoke(percent, $"Progress - {percent}% , Member {member}");
                 }
             });
@@ -562,9 +625,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         /// A column's windows as the ETABS sampler gives them: the minor moment as MomentX and, as
         /// MomentY, the larger magnitude of the major moment's two extremes.
         /// </summary>
-        private static ForceSampler.SampledColumnForces ToColumn(MidasForceSampler.ThreeWindowResult f)
+        private static ForceSampler.SampledColumnForces ToColumn(ForceSampler.SampledForces b)
         {
-            var b = ToBeam(f);
             return new ForceSampler.SampledColumnForces
             {
                 AxialLeft = b.AxialLeft, AxialMid = b.AxialMid, AxialRight = b.AxialRight,
