@@ -67,12 +67,13 @@ namespace TalroNix.Tests.Support
     }
 
     /// <summary>
-    /// Answers the message boxes a call shows, as a user would: each is closed when it opens; a
-    /// file dialog is accepted with the given file name. Returns the captions of the boxes closed.
+    /// Answers the message boxes a call shows, as a user would: each is closed when it opens, or its
+    /// button whose text is <paramref name="answer"/> ("Yes", "OK") is clicked; a file dialog is
+    /// accepted with the given file name. Returns the captions of the boxes answered.
     /// </summary>
     internal static class Dialogs
     {
-        public static List<string> CloseMessageBoxes(Action action, string fileName = null)
+        public static List<string> CloseMessageBoxes(Action action, string fileName = null, string answer = null)
         {
             var captions = new List<string>();
             using (var timer = new Timer { Interval = 50 })
@@ -82,7 +83,8 @@ namespace TalroNix.Tests.Support
                     foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                     {
                         captions.Add(box.Text);
-                        box.Close();
+                        var button = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == answer);
+                        if (button != null) button.PerformClick(); else box.Close();
                     }
                     foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm").ToList())
                     {

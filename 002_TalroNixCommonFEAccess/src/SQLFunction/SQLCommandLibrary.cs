@@ -574,7 +574,8 @@ namespace TalroNix.Common.FEAccess.SQLFunction
 
                     if (defaultValue != null)
                     {
-                        alterQuery = $@"ALTER TABLE ""{tableName}"" ADD COLUMN ""{columnName}"" {columnType} DEFAULT @DefaultValue;";
+                        // SQLite takes no parameter in a DEFAULT clause, so the value goes in as a quoted literal.
+                        alterQuery = $@"ALTER TABLE ""{tableName}"" ADD COLUMN ""{columnName}"" {columnType} DEFAULT '{defaultValue.ToString().Replace("'", "''")}';";
                     }
                     else
                     {
@@ -583,8 +584,6 @@ namespace TalroNix.Common.FEAccess.SQLFunction
 
                     using (SQLiteCommand alterCommand = new SQLiteCommand(alterQuery, connection))
                     {
-                        if (defaultValue != null)
-                            alterCommand.Parameters.AddWithValue("@DefaultValue", defaultValue);
                         alterCommand.ExecuteNonQuery();
                     }
 
@@ -1681,7 +1680,7 @@ namespace TalroNix.Common.FEAccess.SQLFunction
 
         // This runs again further down. The second call only fills GroupType where it is still
         // NULL.
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "FEA_MemberMark", "GroupType", "TEXT", "Design");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "FEA_MemberMark", "GroupType", "TEXT", "Design");
 
         tableFEA = "FEA_Nodes";
         schemaFEA_FileLocation = $@"
@@ -1772,32 +1771,36 @@ namespace TalroNix.Common.FEAccess.SQLFunction
         EnsureTableExists(tableFEA, schemaFEA_FileLocation, saveLocation);
 
 
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Beam_SaveDesign", "WebBar", "TEXT", "0");
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Beam_TempSaveDesign", "WebBar", "TEXT", "0");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Beam_SaveDesign", "WebBar", "TEXT", "0");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Beam_TempSaveDesign", "WebBar", "TEXT", "0");
 
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "FEA_MemberMark", "GroupName", "TEXT", "NONE");
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "FEA_MemberMark", "GroupType", "TEXT", "Design");
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "FEA_MemberMark", "GroupColumn", "TEXT", "None");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "FEA_MemberMark", "GroupName", "TEXT", "NONE");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "FEA_MemberMark", "GroupType", "TEXT", "Design");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "FEA_MemberMark", "GroupColumn", "TEXT", "None");
 
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "FEA_Sections", "Material", "TEXT", "CONCRETE");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "FEA_Sections", "Material", "TEXT", "CONCRETE");
 
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "PuPuAllow", "NUMERIC", "0.00");
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "Biaxial", "NUMERIC", "0.00");
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "MainLength", "NUMERIC", "0.00");
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "MainWeight", "NUMERIC", "0.00");
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "StirrupLength", "NUMERIC", "0.00");
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "StirrupWeight", "NUMERIC", "0.00");
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "ConcreteVolume", "NUMERIC", "0.00");
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "Formwork", "NUMERIC", "0.00");
+        tableFEA = "Column_TempSaveDesign";
+        schemaFEA_FileLocation = $@"Member TEXT, Status TEXT, MemGroup TEXT, Assign TEXT, Mark TEXT, Location TEXT, MaterialProperties INTEGER, SectionProperties INTEGER, Corner_Rebar INTEGER, Corner_RebarDouble TEXT, Side_Rebar INTEGER, Side_RebarDouble TEXT, Along_x INTEGER, Along_y INTEGER, Stirrup_Rebar INTEGER, Spacing_Tie NUMERIC, Confinement NUMERIC, Remark TEXT, GroupPart TEXT, PuPuAllow NUMERIC, Biaxial NUMERIC, MainLength NUMERIC, MainWeight NUMERIC, StirrupLength NUMERIC, StirrupWeight NUMERIC, ConcreteVolume NUMERIC, Formwork NUMERIC";
+        EnsureTableExists(tableFEA, schemaFEA_FileLocation, saveLocation);
+
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "PuPuAllow", "NUMERIC", "0.00");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "Biaxial", "NUMERIC", "0.00");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "MainLength", "NUMERIC", "0.00");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "MainWeight", "NUMERIC", "0.00");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "StirrupLength", "NUMERIC", "0.00");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "StirrupWeight", "NUMERIC", "0.00");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "ConcreteVolume", "NUMERIC", "0.00");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "Formwork", "NUMERIC", "0.00");
         // The two calls differ in their effect. The first adds Length with no default. The second
         // finds the column and sets 3.00 only in rows where Length IS NULL, so existing values are
         // kept.
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "Length", "NUMERIC", null);
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "Length", "NUMERIC", "3.00");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "Length", "NUMERIC", null);
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "Length", "NUMERIC", "3.00");
         // ConcreteCover follows the same two-step pattern: add the column, then set NULL rows to
         // 40.
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "ConcreteCover", "NUMERIC", null);
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempSaveDesign", "ConcreteCover", "NUMERIC", "40");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "ConcreteCover", "NUMERIC", null);
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempSaveDesign", "ConcreteCover", "NUMERIC", "40");
 
 
 
@@ -1842,12 +1845,8 @@ namespace TalroNix.Common.FEAccess.SQLFunction
         EnsureTableExists(tableFEA, schemaFEA_FileLocation, saveLocation);
         // The first call adds CaseName. The second sets "Case 1" only in rows where CaseName is
         // still NULL.
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempAppliedLoad", "CaseName", "TEXT", null);
-        AddColumnIfNotExistsData(saveLocation, saveLocation, "Column_TempAppliedLoad", "CaseName", "TEXT", "Case 1");
-
-        tableFEA = "Column_TempSaveDesign";
-        schemaFEA_FileLocation = $@"Member TEXT, Status TEXT, MemGroup TEXT, Assign TEXT, Mark TEXT, Location TEXT, MaterialProperties INTEGER, SectionProperties INTEGER, Corner_Rebar INTEGER, Corner_RebarDouble TEXT, Side_Rebar INTEGER, Side_RebarDouble TEXT, Along_x INTEGER, Along_y INTEGER, Stirrup_Rebar INTEGER, Spacing_Tie NUMERIC, Confinement NUMERIC, Remark TEXT, GroupPart TEXT, PuPuAllow NUMERIC, Biaxial NUMERIC, MainLength NUMERIC, MainWeight NUMERIC, StirrupLength NUMERIC, StirrupWeight NUMERIC, ConcreteVolume NUMERIC, Formwork NUMERIC";
-        EnsureTableExists(tableFEA, schemaFEA_FileLocation, saveLocation);
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempAppliedLoad", "CaseName", "TEXT", null);
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Column_TempAppliedLoad", "CaseName", "TEXT", "Case 1");
 
         tableFEA = "Column_TempStressResult";
         schemaFEA_FileLocation = $@"MemberNo INTEGER, LoadCombination TEXT, PuPuAllow NUMERIC, Biaxial NUMERIC";
