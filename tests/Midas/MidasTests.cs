@@ -200,8 +200,8 @@ namespace TalroNix.Tests.Midas
             // Windows on 100: [0, 17], [33, 67], [83, 100], bounds included.
             var r = MidasForceSampler.SampleThreeWindows(new[] { S(0, -50, 5), S(17, 10, -8), S(20, 999, 999), S(100, -3, -4) }, 100);
 
-            // Signed maximum, then its size: -50 and 10 give 10; the major moment keeps both signs.
-            Assert.Equal((10.0, 50.0, 5.0, -8.0), (r.Left.Axial, r.Left.MomentMinor, r.Left.MomentMajorMax, r.Left.MomentMajorMin));
+            // The largest magnitude: -50 and 10 give 50; the major moment keeps both signs.
+            Assert.Equal((50.0, 50.0, 5.0, -8.0), (r.Left.Axial, r.Left.MomentMinor, r.Left.MomentMajorMax, r.Left.MomentMajorMin));
             // The station at 20 lies between windows; an empty window gives zeros.
             Assert.Equal((0.0, 0.0, 0.0), (r.Mid.Axial, r.Mid.MomentMajorMax, r.Mid.MomentMajorMin));
             Assert.Equal((3.0, -4.0, -4.0), (r.Right.Axial, r.Right.MomentMajorMax, r.Right.MomentMajorMin));

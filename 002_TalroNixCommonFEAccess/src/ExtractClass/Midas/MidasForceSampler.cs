@@ -68,22 +68,24 @@ namespace TalroNix.Common.FEAccess.ExtractClass.Midas
         }
 
         /// <summary>
-        /// Sample one window. Axial/ShearX/ShearY/Torsion/MomentMinor are absolute values;
+        /// Sample one window. Axial/ShearX/ShearY/Torsion/MomentMinor are their largest magnitudes;
         /// MomentMajorMax is the largest signed value, MomentMajorMin the smallest.
         /// </summary>
         internal static WindowResult Sample(
             IReadOnlyList<Station> stations, double startLength, double endLength)
         {
-            // Each of these takes the largest signed value first and only then drops the sign, so
-            // a window holding -50 and 10 gives 10, not 50. MomentMajor alone keeps both signed
-            // extremes.
+            // Each of these takes the window's largest magnitude, whatever its sign, so a window
+            // holding -50 and 10 gives 50. MomentMajor alone keeps both signed extremes.
+            double Peak(Func<Station, double> selector) =>
+                Math.Max(Math.Abs(MaxOrMin(stations, selector, startLength, endLength, true)),
+                         Math.Abs(MaxOrMin(stations, selector, startLength, endLength, false)));
             return new WindowResult
             {
-                Axial        = Math.Abs(MaxOrMin(stations, s => s.Axial,        startLength, endLength, true)),
-                ShearX       = Math.Abs(MaxOrMin(stations, s => s.ShearX,       startLength, endLength, true)),
-                ShearY       = Math.Abs(MaxOrMin(stations, s => s.ShearY,       startLength, endLength, true)),
-                Torsion      = Math.Abs(MaxOrMin(stations, s => s.Torsion,      startLength, endLength, true)),
-                MomentMinor  = Math.Abs(MaxOrMin(stations, s => s.MomentMinor,  startLength, endLength, true)),
+                Axial        = Peak(s => s.Axial),
+                ShearX       = Peak(s => s.ShearX),
+                ShearY       = Peak(s => s.ShearY),
+                Torsion      = Peak(s => s.Torsion),
+                MomentMinor  = Peak(s => s.MomentMinor),
                 MomentMajorMax = MaxOrMin(stations, s => s.MomentMajor, startLength, endLength, true),
                 MomentMajorMin = MaxOrMin(stations, s => s.MomentMajor, startLength, endLength, false),
             };
