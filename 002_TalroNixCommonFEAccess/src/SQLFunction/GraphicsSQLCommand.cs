@@ -209,8 +209,6 @@ namespace TalroNix.Common.FEAccess.SQLFunction
         /// </summary>
         public void CallBackUpdateMembersLevel(string newLevelNo)
         {
-            MessageBox.Show(GraphicsStoredData.ColumnSelectedData.Length.ToString());
-
             var sqlCommand = new SQLCommandLibrary();
             int[] selectedMembers = GraphicsStoredData.ColumnSelectedData;
             if (selectedMembers == null || selectedMembers.Length == 0) return;
@@ -1561,7 +1559,7 @@ namespace TalroNix.Common.FEAccess.SQLFunction
                         }
 
                         var Paraq = new Dictionary<string, object> { { "@MaterialProperties", materialNo.ToString() } };
-                        string checkSq = "SELECT COUNT(*) AS Cnt FROM FootingCombined_SaveDesign WHERE MaterialProperties = @MaterialProperties";
+                        string checkSq = "SELECT COUNT(*) AS Cnt FROM Foundation_Combined_SaveData WHERE MaterialProperties = @MaterialProperties";
                         DataTable checkDt3 = sQLCommand.GetDataTable(GlobalVariable.SaveLocation, GlobalVariable.ErrorLocation, checkSq, Paraq);
                         if (checkDt3.Rows.Count > 0 && Convert.ToInt32(checkDt3.Rows[0]["Cnt"]) > 0)
                         {
@@ -1697,7 +1695,7 @@ namespace TalroNix.Common.FEAccess.SQLFunction
                         }
 
                         var Parass = new Dictionary<string, object> { { "@SoilProperties", materialNo.ToString() } };
-                        string checkSql1 = "SELECT COUNT(*) AS Cnt FROM FootingCombined_SaveDesign WHERE SoilProperties = @SoilProperties";
+                        string checkSql1 = "SELECT COUNT(*) AS Cnt FROM Foundation_Combined_SaveData WHERE SoilProperties = @SoilProperties";
                         DataTable checkDt1 = sQLCommand.GetDataTable(GlobalVariable.SaveLocation, GlobalVariable.ErrorLocation, checkSql1, Parass);
                         if (checkDt1.Rows.Count > 0 && Convert.ToInt32(checkDt1.Rows[0]["Cnt"]) > 0)
                         {
