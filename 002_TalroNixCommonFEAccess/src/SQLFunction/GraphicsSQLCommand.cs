@@ -1031,7 +1031,7 @@ namespace TalroNix.Common.FEAccess.SQLFunction
                                     FROM 
                                         FEA_MemberMark               
                                     WHERE   
-                                        Mark IN ({Selected});";
+                                        MemberNo IN ({Selected});";
 
             count = Convert.ToInt32(new SQLCommandLibrary().StringScalar(GlobalVariable.SaveLocation, GlobalVariable.ErrorLocation, query1, null));
 
