@@ -40,9 +40,9 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             try
             {
                 var sqlcmd = new SQLCommandLibrary();
-                // Each distinct Z in FEA_Nodes becomes one level, numbered from 1 upward by
-                // elevation. The height is this elevation rounded to 2 decimals minus the previous
-                // raw elevation, and the lowest level's height is its own elevation. The name
+                // Each distinct Z in FEA_Nodes, rounded to 2 decimals, becomes one level, numbered
+                // from 1 upward by elevation. The height is this elevation minus the previous
+                // one, and the lowest level's height is its own elevation. The name
                 // divides by 1000. For example, elevations 0, 3500 and 7000 give levels 1, 2 and 3
                 // with heights 0, 3500 and 3500, and 3500 is named "3.5m".
                 string FEALevelsInsertCommand = @"INSERT INTO FEA_Levels (LevelNo, LevelName, Height, Elevation)
@@ -56,7 +56,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                                                       END AS Height,
                                                       ROUND(Elevation, 2) AS Elevation
                                                   FROM (
-                                                      SELECT Z_Coordinate AS Elevation 
+                                                      SELECT ROUND(Z_Coordinate, 2) AS Elevation 
                                                       FROM FEA_Nodes 
                                                       GROUP BY Elevation
                                                   ) AS ElevationLevels
@@ -240,7 +240,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 double z1 = Convert.ToDouble(dt.Rows[0]["Farther_Z_Coordinate"]);
 
                 // Ambil LevelNo dari database berdasarkan nilai Elevasi node yang lebih tinggi
-                levelNo = Convert.ToInt32(sqlcmd.StringScalar(saveLocation, errorLocation, "SELECT LevelNo FROM FEA_Levels WHERE Elevation = @Elevation",
+                levelNo = Convert.ToInt32(sqlcmd.StringScalar(saveLocation, errorLocation, "SELECT LevelNo FROM FEA_Levels WHERE Elevation = ROUND(@Elevation, 2)",
                     new Dictionary<string, object> { { "@Elevation", z1 } }));
 
 
