@@ -199,15 +199,14 @@ namespace TalroNix.Common.FEAccess
         }
 
         /// <summary>
-        /// Named arguments are used here; the callee parameter is plural, but a single member
-        /// string is passed.
+        /// Named arguments are used here; the callee takes a single member string.
         /// </summary>
         public System.Data.DataTable ExtractBeamStressServiceData(string SaveLocation, string ErrorLocation, string Member)
         {
             return new ExtractClass.ExtractGeneralResult().ExtractBeamStressServiceData(
                 saveLocation: SaveLocation,
                 errorLocation: ErrorLocation,
-                members: Member
+                Member: Member
                 );
         }
 

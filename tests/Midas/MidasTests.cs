@@ -18,6 +18,16 @@ namespace TalroNix.Tests.Midas
         // and U1 (ultimate, 1.5 x S1).
         static ExtractMIDASResult WriteModel(TestProject p)
         {
+            WriteFiles(p);
+            var midas = new ExtractMIDASResult();
+            midas.NodeCoordinate(p.SaveLocation, p.ErrorLocation);
+            midas.MemberConnection(p.SaveLocation, p.ErrorLocation);
+            midas.PlateConnection(p.SaveLocation, p.ErrorLocation);
+            return midas;
+        }
+
+        internal static void WriteFiles(TestProject p)
+        {
             string Write(string name, params string[] lines)
             {
                 string path = Path.Combine(p.Folder, name);
@@ -41,15 +51,9 @@ namespace TalroNix.Tests.Midas
                 select $"3,{load.Item1},{v[0]},{string.Join(",", v.Skip(1).Select(x => x * load.Item2))}")
                 .Concat(new[] { "2,U1,0,-200,0,5,0,10,0", "2,U1,3,-210,0,5,0,-25,0" });
             FEAAccessStoreData.MIDASColumnBeamStressLocation = Write("forces.csv", forces.ToArray());
-
-            var midas = new ExtractMIDASResult();
-            midas.NodeCoordinate(p.SaveLocation, p.ErrorLocation);
-            midas.MemberConnection(p.SaveLocation, p.ErrorLocation);
-            midas.PlateConnection(p.SaveLocation, p.ErrorLocation);
-            return midas;
         }
 
-        static void SetCombos(TestProject p)
+        internal static void SetCombos(TestProject p)
         {
             foreach (var (table, name) in new[] { ("Service_Footing", "S1"), ("Ultimate_Footing", "U1"), ("Service_Beam", "S1"),
                                                   ("Ultimate_Beam", "U1"), ("Ultimate_Column", "U1"), ("Ultimate_Steel", "U1") })
