@@ -22,6 +22,25 @@ namespace TalroNix.Tests.Api
 
         static void Click(Form form, string button) => ((Button)form.Controls.Find(button, true).Single()).PerformClick();
 
+        /// <summary>
+        /// Opens a dialog through <paramref name="show"/>, lists the combinations into its ultimate
+        /// list, closes it; the captions of the boxes answered and the rows listed.
+        /// </summary>
+        internal static (System.Collections.Generic.List<string>, int) ListUltimateCombinations<T>(Action show) where T : Form
+        {
+            show();
+            var form = new HelperAPI().GetOpenForm<T>();
+            try
+            {
+                return (Dialogs.CloseMessageBoxes(() => Click(form, "BtnExtractCombinationUltimate")),
+                    ((DataGridView)form.Controls.Find("DgvLoadCombinationUltimate", true).Single()).Rows.Count);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
         static void Extract(TestProject p, params string[] jobs)
         {
             MidasTests.WriteFiles(p);

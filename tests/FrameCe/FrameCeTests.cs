@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using TalroNix.Common.FEAccess;
 using TalroNix.Common.FEAccess.ExtractClass;
 using TalroNix.Common.FEAccess.ExtractClass.FrameCe;
 using TalroNix.Common.GraphicsData;
@@ -60,17 +61,15 @@ namespace TalroNix.Tests.FrameCe
             using (var p = new TestProject("FRAMECE"))
             {
                 WriteFrame(p);
-                var frameCe = new ExtractFRAMECeResult();
-                frameCe.SetCountBeamLocationFrameCe(p.SaveLocation, p.ErrorLocation);
-                frameCe.SetCountColumnLocationFrameCe(p.SaveLocation, p.ErrorLocation);
-                frameCe.SetCountReactionFrameCe(p.SaveLocation, p.ErrorLocation);
+                var api = new API();
+                api.SelectBeamLocationFrameCe(p.SaveLocation, p.ErrorLocation);
+                api.SelectColumnLocationFrameCe(p.SaveLocation, p.ErrorLocation);
+                api.SelectReactionLocationFrameCe(p.SaveLocation, p.ErrorLocation);
                 string beam = FEAAccessStoreData.FrameCeBeamLocation, reaction = FEAAccessStoreData.FrameCeReactionLocation;
 
                 FEAAccessStoreData.FrameCeBeamLocation = FEAAccessStoreData.FrameCeColumnLocation = FEAAccessStoreData.FrameCeReactionLocation = null;
                 FEAAccessStoreData.FrameCeBeamLineCount = FEAAccessStoreData.FrameCeColumnLoadCount = FEAAccessStoreData.FrameCeReactionLineCount = 0;
-                frameCe.GetCountBeamLocationFrameCe(p.SaveLocation, p.ErrorLocation);
-                frameCe.GetCountColumnLocationFrameCe(p.SaveLocation, p.ErrorLocation);
-                frameCe.GetCountReactionFrameCe(p.SaveLocation, p.ErrorLocation);
+                api.GetCountFrameCe(p.SaveLocation, p.ErrorLocation);
 
                 Assert.Equal((beam, 10, 2), (FEAAccessStoreData.FrameCeBeamLocation, FEAAccessStoreData.FrameCeBeamLineCount, FEAAccessStoreData.FrameCeBeamLoadCount));
                 Assert.Equal((16, 2), (FEAAccessStoreData.FrameCeColumnLineCount, FEAAccessStoreData.FrameCeColumnLoadCount));

@@ -3,6 +3,7 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using TalroNix.Common.FEAccess;
 using TalroNix.Common.FEAccess.ExtractClass;
 using TalroNix.Common.FEAccess.ExtractClass.Midas;
 using TalroNix.Common.GraphicsData;
@@ -67,24 +68,21 @@ namespace TalroNix.Tests.Midas
         {
             using (var p = new TestProject("MIDAS"))
             {
-                var midas = new ExtractMIDASResult();
+                var api = new API();
                 string[] names = { "n.csv", "e.csv", "m.csv", "s.csv", "c.csv", "f.csv", "r.csv" };
                 (FEAAccessStoreData.MIDASNodesLocation, FEAAccessStoreData.MIDASElementsLocation, FEAAccessStoreData.MIDASMaterialsLocation,
                  FEAAccessStoreData.MIDASSectionsLocation, FEAAccessStoreData.MIDASLoadCombinationLocation,
                  FEAAccessStoreData.MIDASColumnBeamStressLocation, FEAAccessStoreData.MIDASReactionStressLocation)
                     = (names[0], names[1], names[2], names[3], names[4], names[5], names[6]);
-                foreach (Action<string, string> set in new Action<string, string>[] { midas.SetCountNodeLocationMIDAS, midas.SetCountMemberLocationMIDAS,
-                    midas.SetCountMaterialLocationMIDAS, midas.SetCountSectionsLocationMIDAS, midas.SetLoadCombinationLocationMIDAS,
-                    midas.SetColumnBeamStressLocationMIDAS, midas.SetReactionStressLocationMIDAS })
+                foreach (Action<string, string> set in new Action<string, string>[] { api.SelectNodeLocationMIDAS, api.SelectMemberLocationMIDAS,
+                    api.SelectMaterialLocationMIDAS, api.SelectSectionLocationMIDAS, api.SelectLoadCombinationLocationMIDAS,
+                    api.SelectColumnBeamStressLocationMIDAS, api.SelectReactionStressLocationMIDAS })
                     set(p.SaveLocation, p.ErrorLocation);
                 FEAAccessStoreData.MIDASNodesLocation = FEAAccessStoreData.MIDASElementsLocation = FEAAccessStoreData.MIDASMaterialsLocation =
                     FEAAccessStoreData.MIDASSectionsLocation = FEAAccessStoreData.MIDASLoadCombinationLocation =
                     FEAAccessStoreData.MIDASColumnBeamStressLocation = FEAAccessStoreData.MIDASReactionStressLocation = null;
 
-                foreach (Action<string, string> get in new Action<string, string>[] { midas.GetCountNodeLocationMIDAS, midas.GetCountMemberLocationMIDAS,
-                    midas.GetCountMaterialLocationMIDAS, midas.GetCountSectionsLocationMIDAS, midas.GetLoadCombinationLocationMIDAS,
-                    midas.GetColumnBeamStressLocationMIDAS, midas.GetReactionStressLocationMIDAS })
-                    get(p.SaveLocation, p.ErrorLocation);
+                api.GetCountMIDAS(p.SaveLocation, p.ErrorLocation);
 
                 Assert.Equal(names, new[] { FEAAccessStoreData.MIDASNodesLocation, FEAAccessStoreData.MIDASElementsLocation,
                     FEAAccessStoreData.MIDASMaterialsLocation, FEAAccessStoreData.MIDASSectionsLocation, FEAAccessStoreData.MIDASLoadCombinationLocation,

@@ -1,23 +1,38 @@
 using System.Linq;
 using Microsoft.Win32;
-using TalroNix.Common.FEAccess.ExtractClass;
+using TalroNix.Common.FEAccess;
+using TalroNix.Common.FEAccess.FormFEA;
+using TalroNix.Common.FEAccess.LoadCombination;
+using TalroNix.Common.HelperFunction;
+using TalroNix.Tests.Api;
 using TalroNix.Tests.Support;
 using Xunit;
 
 namespace TalroNix.Tests.Staad
 {
     /// <summary>
-    /// Each STAAD job through its entry point. STAAD is attached by COM, which Mono lacks, so every
-    /// job that needs the program ends in the code's own "not running" path; the registry job runs.
+    /// Each STAAD job through API, as the host calls it. STAAD is attached by COM, which Mono lacks, so
+    /// every job that needs the program ends in the code's own "not running" path; the registry job runs.
     /// </summary>
     public class StaadJobTests
     {
+        // API acts only on an open model form (with none it does nothing); ExtractDataFile closes the
+        // one it opens before it returns, so the form is opened here as ExtractDataFile opens it.
         [Fact]
         public void RegistryEditorWritesOpenStaadKeys()
         {
-            var captions = Dialogs.CloseMessageBoxes(() => new ExtractSTAADResult().StaadRegistryEditor());
-
-            Assert.Equal(new[] { "" }, captions);
+            var api = new API();
+            Assert.Empty(Dialogs.CloseMessageBoxes(api.StaadRegistryEditor));
+            new HelperAPI().ShowOrActivateForm<FrmMemberData>();
+            var form = new HelperAPI().GetOpenForm<FrmMemberData>();
+            try
+            {
+                Assert.Equal(new[] { "" }, Dialogs.CloseMessageBoxes(api.StaadRegistryEditor));
+            }
+            finally
+            {
+                form.Close();
+            }
             using (var key = Registry.ClassesRoot.OpenSubKey("StaadPro.OpenSTAAD\\CLSID"))
                 Assert.Equal("{1797F52C-C5E2-4F41-B524-F5A107EA6453}", key.GetValue(""));
             using (var key = Registry.ClassesRoot.OpenSubKey("Wow6432Node\\CLSID\\{1797F52C-C5E2-4F41-B524-F5A107EA6453}\\ProgID"))
@@ -30,16 +45,11 @@ namespace TalroNix.Tests.Staad
             using (var p = new TestProject("STAAD"))
             {
                 p.Execute("INSERT INTO FEA_Nodes (Node) VALUES ('1');");
-                var staad = new ExtractSTAADResult();
-                var captions = Dialogs.CloseMessageBoxes(() =>
-                {
-                    staad.NodeCoordinate(p.SaveLocation, p.ErrorLocation);
-                    staad.MemberConnection(p.SaveLocation, p.ErrorLocation);
-                    staad.PlateConnection(p.SaveLocation, p.ErrorLocation);
-                });
+                var captions = Dialogs.CloseMessageBoxes(() => new API().ExtractDataFile(p.SaveLocation, p.ErrorLocation, "STAAD"));
 
                 Assert.Equal(new[] { "", "Error", "", "Error", "", "Error" }, captions);
                 Assert.Equal(0, p.Query("SELECT * FROM FEA_Nodes").Rows.Count);
+                Assert.Null(new HelperAPI().GetOpenForm<FrmMemberData>());
             }
         }
 
@@ -48,41 +58,41 @@ namespace TalroNix.Tests.Staad
         {
             using (var p = new TestProject("STAAD"))
             {
-                object combos = "unset";
-                var captions = Dialogs.CloseMessageBoxes(() => combos = new ExtractSTAADResult().GetLoadCombinations(p.ErrorLocation));
+                var (captions, listed) = ApiTests.ListUltimateCombinations<FrmLoadCombinationBeam>(new API().ShowLoadCombinationBeamFile);
 
-                Assert.Null(combos);
-                Assert.Equal(new[] { "" }, captions);
+                Assert.Equal(new[] { "", "Extraction" }, captions);
+                Assert.Equal(0, listed);
             }
         }
 
         // The result jobs check STAAD before they clear anything, so the results already stored stay.
         [Theory]
-        [InlineData("ExtractReactionForces", "StressList_Reaction",
+        [InlineData(nameof(API.ExtractForceEnveData), "StressList_Reaction",
             "INSERT INTO LoadCombination_Service_Footing VALUES ('1', 'DL', 1); INSERT INTO LoadCombination_Ultimate_Footing VALUES ('2', 'ULS');")]
-        [InlineData("ExtractBeamForces", "StressList_Beam",
+        [InlineData(nameof(API.ExtractBeamStress), "StressList_Beam",
             "INSERT INTO LoadCombination_Service_Beam VALUES ('1', 'DL'); INSERT INTO LoadCombination_Ultimate_Beam VALUES ('2', 'ULS');")]
-        [InlineData("ExtractColumnForces", "StressList_Column", "INSERT INTO LoadCombination_Ultimate_Column VALUES ('2', 'ULS');")]
-        [InlineData("ExtractSteelForces", "StressList_Steel", "INSERT INTO LoadCombination_Ultimate_Steel VALUES ('2', 'ULS');")]
-        [InlineData("ExtractStoryDrift", "StressList_StoryDrift", "CREATE TABLE StressList_StoryDrift (LoadCombination TEXT);")]
+        [InlineData(nameof(API.ExtractColumnStress), "StressList_Column", "INSERT INTO LoadCombination_Ultimate_Column VALUES ('2', 'ULS');")]
+        [InlineData(nameof(API.ExtractSteelStress), "StressList_Steel", "INSERT INTO LoadCombination_Ultimate_Steel VALUES ('2', 'ULS');")]
+        [InlineData(nameof(API.ExtractStoryDriftData), "StressList_StoryDrift", "CREATE TABLE StressList_StoryDrift (LoadCombination TEXT);")]
         public void ResultJobSaysNoResultsAndKeepsItsStoredResults(string job, string table, string setup)
         {
             using (var p = new TestProject("STAAD"))
             {
                 p.Execute(setup + $"INSERT INTO {table} (LoadCombination) VALUES ('ULS');");
-                var captions = Dialogs.CloseMessageBoxes(() => typeof(ExtractSTAADResult).GetMethod(job)
-                    .Invoke(new ExtractSTAADResult(), new object[] { p.SaveLocation, p.ErrorLocation, null, null }));
+                var captions = Dialogs.CloseMessageBoxes(() => typeof(API).GetMethod(job)
+                    .Invoke(new API(), new object[] { p.SaveLocation, p.ErrorLocation, "STAAD" }));
 
                 Assert.Equal(new[] { "", "" }, captions);
                 Assert.Equal(1, p.Query("SELECT * FROM " + table).Rows.Count);
                 Assert.Equal("", p.ErrorLog);
+                Assert.Null(new HelperAPI().GetOpenForm<FrmStressExtract>());
             }
         }
 
         [Fact]
         public void ModellingCommandsDoNothingWhenStaadIsNotRunning()
         {
-            var staad = new ExtractSTAADResult();
+            var staad = new API();
             int element = 7;
             double angle = 30, nodeAngle = 45;
             object type = null, groups = null, members = "unset", property = null;
