@@ -122,15 +122,17 @@ namespace TalroNix.Common.FEAccess
         }
 
         /// <summary>
-        /// Unlike the extract methods, this never opens the form; it does nothing unless a member
-        /// data form is already open.
+        /// Like the extract methods, this shows the member data form and runs on it; the form is
+        /// closed when the keys are written.
         /// </summary>
         public void StaadRegistryEditor()
         {
             HelperAPI helper = new();
 
+            helper.ShowOrActivateForm<FrmMemberData>();
             helper.GetOpenForm<FrmMemberData>()?
                 .StaadRegistryEditor();
+            helper.GetOpenForm<FrmMemberData>()?.Close();
         }
         #endregion
 

@@ -21,18 +21,9 @@ namespace TalroNix.Tests.Staad
         [Fact]
         public void RegistryEditorWritesOpenStaadKeys()
         {
-            var api = new API();
-            Assert.Empty(Dialogs.CloseMessageBoxes(api.StaadRegistryEditor));
-            new HelperAPI().ShowOrActivateForm<FrmMemberData>();
-            var form = new HelperAPI().GetOpenForm<FrmMemberData>();
-            try
-            {
-                Assert.Equal(new[] { "" }, Dialogs.CloseMessageBoxes(api.StaadRegistryEditor));
-            }
-            finally
-            {
-                form.Close();
-            }
+            Registry.ClassesRoot.DeleteSubKeyTree("StaadPro.OpenSTAAD", false);
+            Assert.Equal(new[] { "" }, Dialogs.CloseMessageBoxes(new API().StaadRegistryEditor));
+            Assert.Null(new HelperAPI().GetOpenForm<FrmMemberData>());
             using (var key = Registry.ClassesRoot.OpenSubKey("StaadPro.OpenSTAAD\\CLSID"))
                 Assert.Equal("{1797F52C-C5E2-4F41-B524-F5A107EA6453}", key.GetValue(""));
             using (var key = Registry.ClassesRoot.OpenSubKey("Wow6432Node\\CLSID\\{1797F52C-C5E2-4F41-B524-F5A107EA6453}\\ProgID"))
