@@ -7,7 +7,6 @@ using TalroNix.Common.GraphicsData;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Linq;
 
 namespace TalroNix.Common.FEAccess.ExtractClass
@@ -84,7 +83,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         {
             try
             {
-                var rows = ReadRows(location, key, errorLocation);
+                var rows = ExtractMIDASResult.ReadRows(location, key, errorLocation);
                 if (rows == null) return null;
                 int loads = Loads(rows, loadField).Count();
 
@@ -151,7 +150,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         {
             try
             {
-                var rows = ReadRows(location, key, errorLocation);
+                var rows = ExtractMIDASResult.ReadRows(location, key, errorLocation);
                 if (rows == null) return Array.Empty<LoadCombinationData>();
                 return Loads(rows, loadField).Select((title, i) => new LoadCombinationData(i, title)).ToArray();
             }
@@ -347,8 +346,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         /// </summary>
         private List<MemberLine> ReadMemberLines(string errorLocation)
         {
-            var rows = (ReadRows(FEAAccessStoreData.FrameCeBeamLocation, "FrameCeBeam", errorLocation) ?? new List<string[]>())
-                .Concat(ReadRows(FEAAccessStoreData.FrameCeColumnLocation, "FrameCeColumn", errorLocation) ?? new List<string[]>());
+            var rows = (ExtractMIDASResult.ReadRows(FEAAccessStoreData.FrameCeBeamLocation, "FrameCeBeam", errorLocation) ?? new List<string[]>())
+                .Concat(ExtractMIDASResult.ReadRows(FEAAccessStoreData.FrameCeColumnLocation, "FrameCeColumn", errorLocation) ?? new List<string[]>());
             Func<string, double> mm = ExtractMIDASResult.Millimetres;
             return rows.Select(f => new MemberLine
             {
@@ -358,21 +357,6 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 Width = mm(f[9]), Depth = mm(f[10]), Material = f[11], Load = f[MemberLoadField],
                 Distance = mm(f[13]), Shear = ExtractMIDASResult.Number(f[14]), Moment = ExtractMIDASResult.Number(f[15])
             }).ToList();
-        }
-
-        /// <summary>
-        /// The data lines of a result file, split at commas and trimmed; the header row and blank
-        /// lines are left out. Null, logged, when the location is not set.
-        /// </summary>
-        internal static List<string[]> ReadRows(string location, string key, string errorLocation)
-        {
-            if (string.IsNullOrWhiteSpace(location))
-            {
-                new HelperAPI().StringLogErrorToFile(key + " result file location not set.", errorLocation);
-                return null;
-            }
-            return File.ReadLines(location).Skip(1).Where(line => !string.IsNullOrWhiteSpace(line))
-                .Select(line => line.Split(',').Select(field => field.Trim()).ToArray()).ToList();
         }
 
         private static IEnumerable<string> Loads(List<string[]> rows, int loadField)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using TalroNix.Common.FEAccess.ExtractClass.ETABS;
 using TalroNix.Common.FEAccess.ExtractClass.Midas;
@@ -96,7 +97,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             try
             {
                 // The file is read before anything is cleared, so a missing file keeps the model.
-                var nodes = ExtractFRAMECeResult.ReadRows(FEAAccessStoreData.MIDASNodesLocation, "MIDASNode", errorLocation);
+                var nodes = ReadRows(FEAAccessStoreData.MIDASNodesLocation, "MIDASNode", errorLocation);
                 if (nodes == null || nodes.Count == 0)
                 {
                     reportProgress?.Invoke(100, "No nodes found or error in extraction.");
@@ -137,9 +138,9 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         {
             try
             {
-                var elements = ExtractFRAMECeResult.ReadRows(FEAAccessStoreData.MIDASElementsLocation, "MIDASMember", errorLocation);
-                var materialRows = ExtractFRAMECeResult.ReadRows(FEAAccessStoreData.MIDASMaterialsLocation, "MIDASMaterial", errorLocation);
-                var sectionRows = ExtractFRAMECeResult.ReadRows(FEAAccessStoreData.MIDASSectionsLocation, "MIDASSection", errorLocation);
+                var elements = ReadRows(FEAAccessStoreData.MIDASElementsLocation, "MIDASMember", errorLocation);
+                var materialRows = ReadRows(FEAAccessStoreData.MIDASMaterialsLocation, "MIDASMaterial", errorLocation);
+                var sectionRows = ReadRows(FEAAccessStoreData.MIDASSectionsLocation, "MIDASSection", errorLocation);
                 if (elements == null || materialRows == null || sectionRows == null) return;
 
                 var materials = materialRows.Select(r => new FEAMIDASStoreData(int.Parse(r[0]), r[1]))
@@ -236,7 +237,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         {
             try
             {
-                var elements = ExtractFRAMECeResult.ReadRows(FEAAccessStoreData.MIDASElementsLocation, "MIDASMember", errorLocation);
+                var elements = ReadRows(FEAAccessStoreData.MIDASElementsLocation, "MIDASMember", errorLocation);
                 if (elements == null) return;
 
                 extractGeneral.EnsurePlateElementTable(saveLocation, errorLocation);
@@ -277,7 +278,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         {
             try
             {
-                var rows = ExtractFRAMECeResult.ReadRows(FEAAccessStoreData.MIDASLoadCombinationLocation, "MIDASLoadCombination", errorLocation);
+                var rows = ReadRows(FEAAccessStoreData.MIDASLoadCombinationLocation, "MIDASLoadCombination", errorLocation);
                 return rows?.Select((r, i) => new LoadCombinationData(i, r[0])).ToArray() ?? Array.Empty<LoadCombinationData>();
             }
             catch (Exception e)
@@ -311,7 +312,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             {
                 if (!extractGeneral.CheckFootingCombinations(saveLocation, errorLocation)) return;
 
-                var rows = ExtractFRAMECeResult.ReadRows(location, key, errorLocation);
+                var rows = ReadRows(location, key, errorLocation);
                 if (rows == null) return;
                 var reactions = new Dictionary<(string Node, string Load), string[]>();
                 foreach (var r in rows) reactions[(r[0], r[1])] = r;
@@ -482,6 +483,21 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         /// </summary>
         internal static double Millimetres(string metres) => Math.Round(Number(metres), 2) * 1000.0;
 
+        /// <summary>
+        /// The data lines of a result file, split at commas and trimmed; the header row and blank
+        /// lines are left out. Null, logged, when the location is not set.
+        /// </summary>
+        internal static List<string[]> ReadRows(string location, string key, string errorLocation)
+        {
+            if (string.IsNullOrWhiteSpace(location))
+            {
+                new HelperAPI().StringLogErrorToFile(key + " result file location not set.", errorLocation);
+                return null;
+            }
+            return File.ReadLines(location).Skip(1).Where(line => !string.IsNullOrWhiteSpace(line))
+                .Select(line => line.Split(',').Select(field => field.Trim()).ToArray()).ToList();
+        }
+
         private static bool IsType(string[] element, string type)
             => string.Equals(element[1], type, StringComparison.OrdinalIgnoreCase);
 
@@ -543,7 +559,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         /// </summary>
         private MemberSampler MidasSampler(string errorLocation)
         {
-            var rows = ExtractFRAMECeResult.ReadRows(FEAAccessStoreData.MIDASColumnBeamStressLocation, "MIDASColumnBeamStress", errorLocation);
+            var rows = ReadRows(FEAAccessStoreData.MIDASColumnBeamStressLocation, "MIDASColumnBeamStress", errorLocation);
             if (rows == null) return null;
 
             var stations = rows.GroupBy(r => (Member: int.Parse(r[0]), Load: r[1]))
