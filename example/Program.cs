@@ -120,7 +120,6 @@ namespace TalroNix.Example
             }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))
                 return Activator.CreateInstance(type, Convert(value, type.GetGenericArguments()[0].MakeArrayType()));
-            if (type.IsEnum) return Enum.Parse(type, value, true);
             return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 

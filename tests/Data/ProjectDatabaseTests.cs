@@ -39,7 +39,8 @@ namespace TalroNix.Tests.Data
         {
             using (var p = new TestProject())
             {
-                p.Execute("DROP TABLE Column_TempSaveDesign; ALTER TABLE Beam_SaveDesign DROP COLUMN WebBar; INSERT INTO Beam_SaveDesign (Mark) VALUES ('B1');");
+                p.Execute("DROP TABLE Column_TempSaveDesign; ALTER TABLE Beam_SaveDesign DROP COLUMN WebBar; INSERT INTO Beam_SaveDesign (Mark) VALUES ('B1');" +
+                    "ALTER TABLE FEA_MemberMark DROP COLUMN GroupName; INSERT INTO FEA_MemberMark (MemberNo, ElementType) VALUES ('10', 'Beam');");
 
                 var boxes = Dialogs.CloseMessageBoxes(() => new SQLCommandLibrary().EnsureFEATableDataBaseExists(p.SaveLocation));
 
@@ -47,6 +48,7 @@ namespace TalroNix.Tests.Data
                 p.Execute("INSERT INTO Beam_SaveDesign (Mark) VALUES ('B2');");
                 Assert.Equal("2", p.Rows("SELECT COUNT(*) FROM Beam_SaveDesign WHERE WebBar = '0'"));
                 Assert.Equal("2", p.Rows("SELECT COUNT(*) FROM pragma_table_info('Column_TempSaveDesign') WHERE name IN ('Length', 'ConcreteCover')"));
+                Assert.Equal("None", p.Rows("SELECT GroupName FROM FEA_MemberMark"));
                 Assert.Equal("", p.ErrorLog);
             }
         }

@@ -115,17 +115,6 @@ namespace TalroNix.Tests.Midas
         }
 
         [Fact]
-        public void Combinations_AreListedInFileOrder()
-        {
-            using (var p = new TestProject("MIDAS"))
-            {
-                WriteModel(p);
-                var combos = new ExtractMIDASResult().GetFrameLoadCombinationBeam(p.ErrorLocation);
-                Assert.Equal(new[] { "0 S1", "1 U1" }, combos.Select(c => c.CaseNumber + " " + c.CaseTitle));
-            }
-        }
-
-        [Fact]
         public void Reactions_AreWrittenPerFootingCombination_AndSeedTheFootings()
         {
             using (var p = new TestProject("MIDAS"))

@@ -16,8 +16,6 @@ namespace TalroNix.Tests.Staad
     /// </summary>
     public class StaadJobTests
     {
-        // API acts only on an open model form (with none it does nothing); ExtractDataFile closes the
-        // one it opens before it returns, so the form is opened here as ExtractDataFile opens it.
         [Fact]
         public void RegistryEditorWritesOpenStaadKeys()
         {

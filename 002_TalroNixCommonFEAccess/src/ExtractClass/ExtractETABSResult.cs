@@ -709,10 +709,10 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         else if (dz <= 1.0) elementType = "Beam";
                         else elementType = "Column";
 
-                        // The level comes from the higher end, matched on exact double equality
-                        // with FEA_Levels.Elevation. A top elevation absent from that table, even
-                        // by rounding, falls back to level 0.
-                        double topZ = Math.Max(p1.Z, p2.Z);
+                        // The level comes from the higher end, rounded to 2 decimals as
+                        // FEA_Levels.Elevation is. A top elevation absent from that table falls
+                        // back to level 0.
+                        double topZ = Math.Round(Math.Max(p1.Z, p2.Z), 2);
                         if (!levelByElevation.TryGetValue(topZ, out int levelNo)) levelNo = 0;
 
                         // The reader has already mapped names to CONCRETE/STEEL/NONE, so NONE

@@ -208,11 +208,10 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                             elementType = "Column";
 
                         // Get level from map
-                        double maxZ = Math.Max(n1.Z, n2.Z);
-                        // Levels are matched by exact double equality on the member's higher end,
-                        // so an elevation that differs from FEA_Levels even in the last digit
-                        // yields level 0. Example: a column from Z 0 to 3.5 takes the level stored
-                        // at exactly 3.5.
+                        double maxZ = Math.Round(Math.Max(n1.Z, n2.Z), 2);
+                        // Levels are matched on the member's higher end, rounded to 2 decimals as
+                        // FEA_Levels.Elevation is; an elevation absent from it yields level 0.
+                        // Example: a column from Z 0 to 3.5 takes the level stored at 3.5.
                         if (!levelMap.TryGetValue(maxZ, out int levelNo))
                             levelNo = 0;
 

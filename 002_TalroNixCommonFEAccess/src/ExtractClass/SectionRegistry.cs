@@ -10,10 +10,10 @@ namespace TalroNix.Common.FEAccess.ExtractClass
     /// </summary>
     internal class SectionRegistry
     {
-        public Dictionary<(double W, double H, int Shape), (int SectionNo, int ShapeType, string Material, double Tw, double Tf)> sectionByWH
+        private Dictionary<(double W, double H, int Shape), (int SectionNo, int ShapeType, string Material, double Tw, double Tf)> sectionByWH
             = new Dictionary<(double W, double H, int Shape), (int SectionNo, int ShapeType, string Material, double Tw, double Tf)>();
 
-        public int nextSectionNo = 1;
+        private int nextSectionNo = 1;
 
         /// <summary>
         /// Returns the section number and shape type for a size in millimetres, adding the section

@@ -1774,7 +1774,7 @@ namespace TalroNix.Common.FEAccess.SQLFunction
         AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Beam_SaveDesign", "WebBar", "TEXT", "0");
         AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "Beam_TempSaveDesign", "WebBar", "TEXT", "0");
 
-        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "FEA_MemberMark", "GroupName", "TEXT", "NONE");
+        AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "FEA_MemberMark", "GroupName", "TEXT", "None");
         AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "FEA_MemberMark", "GroupType", "TEXT", "Design");
         AddColumnIfNotExistsData(saveLocation, GlobalVariable.ErrorLocation, "FEA_MemberMark", "GroupColumn", "TEXT", "None");
 
