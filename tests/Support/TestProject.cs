@@ -94,6 +94,10 @@ namespace TalroNix.Tests.Support
                     }
                 };
                 timer.Start();
+                // Mono's file dialogs open in the last folder used, kept in ~/.mono/mwf_config; one that is
+                // gone opens a virtual Desktop where a full path is refused, so each dialog starts here.
+                typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig")?.GetMethod("SetValue")
+                    .Invoke(null, new object[] { "FileDialog", "LastFolder", Environment.CurrentDirectory });
                 action();
                 timer.Stop();
             }
