@@ -49,8 +49,8 @@ namespace TalroNix.Common.Core
             public double AdditionalLoading { get; set; } = 1.2;
             public string SlabType { get; set; } = "Two Way";
             public string SlabCase { get; set; } = "Case_1";
-            public double Livefactor { get; set; } = 1.2;
-            public double Deadfactor { get; set; } = 1.6;
+            public double Livefactor { get; set; } = 1.6;
+            public double Deadfactor { get; set; } = 1.2;
         }
 
         /* COMBINED FOOTING*/
