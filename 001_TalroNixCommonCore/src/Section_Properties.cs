@@ -591,13 +591,13 @@ namespace TalroNix.Common.Core
             /// </summary>
             public double Width
             {
-                // Width is the meter value. Widthmm is a separate auto-property that this setter
-                // never updates, so after a change the two can disagree. At defaults they agree:
+                // Width is the meter value. This setter also updates Widthmm, but setting Widthmm
+                // does not change Width. At defaults they agree:
                 // 0.25 and 250.
                 get { return _width; }
                 // Zero is accepted and negatives throw. StrapBeam's initializer also goes through
                 // this check.
-                set { _width = ValidateMin(value, 0, nameof(Width)); }
+                set { _width = ValidateMin(value, 0, nameof(Width)); Widthmm = _width * 1000; }
             }
 
             /// <summary>
@@ -605,11 +605,11 @@ namespace TalroNix.Common.Core
             /// </summary>
             public double Height
             {
-                // Height is independent of Heightmm in the same way. Setting one leaves the other
+                // Setting Height also updates Heightmm. Setting Heightmm leaves Height
                 // at its old value.
                 get { return _height; }
                 // Only negative heights throw.
-                set { _height = ValidateMin(value, 0, nameof(Height)); }
+                set { _height = ValidateMin(value, 0, nameof(Height)); Heightmm = _height * 1000; }
             }
 
             /// <summary>
