@@ -86,10 +86,9 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     // Uses only the first selected beam and ignores any others. If no beam is
                     // selected, BeamList[0] throws and the error goes to the message box.
                     double[] STAADMemberValue = STAADMemberProperty((int)BeamList[0]);
-                    // Takes the absolute value of each coordinate before computing the angle, so
-                    // members that differ only in sign come out at the same angle. The result is
+                    // Computes the angle from the signed end coordinates. The result is
                     // then offset by iniAngle.
-                    Angle = CalculateAngle(Math.Abs(STAADMemberValue[3]), Math.Abs(STAADMemberValue[4]), Math.Abs(STAADMemberValue[6]), Math.Abs(STAADMemberValue[7])) + iniAngle;
+                    Angle = CalculateAngle(STAADMemberValue[3], STAADMemberValue[4], STAADMemberValue[6], STAADMemberValue[7]) + iniAngle;
                     ELementNumber = BeamList[0];
                 }
             }
@@ -117,8 +116,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     objOpenSTAAD.Geometry.GetNodeCoordinates((int)NodeList[1], out dX2, out dY2, out dZ2);
 
                     // Only X and Z are passed, so the angle is measured in the X-Z plane and Y is
-                    // ignored. Coordinates lose their sign, as in the beam case.
-                    Angle = CalculateAngle(Math.Abs(dX1), Math.Abs(dZ1), Math.Abs(dX2), Math.Abs(dZ2)) + iniAngle;
+                    // ignored. Coordinates keep their sign, as in the beam case.
+                    Angle = CalculateAngle(dX1, dZ1, dX2, dZ2) + iniAngle;
                 }
             }
             catch (Exception ex)
