@@ -5,6 +5,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Threading.Tasks;
+using Microsoft.CSharp.RuntimeBinder;
 
 namespace TalroNix.Common.FEAccess.ExtractClass
 {
@@ -78,15 +79,16 @@ namespace TalroNix.Common.FEAccess.ExtractClass
 
                     // The first candidate that returns without throwing is cached, even if the
                     // name it returns is null.
+                    bool bothMissing = true;
                     try { string r = property.GetMemberSectionName(memberNo); _variant = 1; return r; }
-                    catch { }
+                    catch (Exception e) { bothMissing &= e is RuntimeBinderException; }
 
                     try { string r = property.GetBeamSectionName(memberNo); _variant = 2; return r; }
-                    catch { }
+                    catch (Exception e) { bothMissing &= e is RuntimeBinderException; }
 
-                    // Neither method could be called, so every later call returns null without
-                    // calling into COM.
-                    _variant = 3;
+                    // When neither method is exposed, every later call returns null without
+                    // calling into COM; other failures leave the probe to run again next call.
+                    if (bothMissing) _variant = 3;
                     return null;
                 }
                 catch { return null; }
