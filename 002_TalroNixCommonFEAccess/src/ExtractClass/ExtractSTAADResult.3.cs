@@ -188,20 +188,23 @@ namespace TalroNix.Common.FEAccess.ExtractClass
 
             try
             {
-                int nComb = objOpenSTAAD.Load.GetLoadCombinationCaseCount;
-                var result = new LoadCombinationData[nComb];
-
-                // The array is sized from the count beforehand because it is passed by ref to be
-                // filled.
-                var caseNumbers = new int[nComb];
-                objOpenSTAAD.Load.GetLoadCombinationCaseNumbers(ref caseNumbers);
-
-                for (int i = 0; i < nComb; i++)
+                lock (StaadDispatcher.Lock)
                 {
-                    result[i] = new LoadCombinationData(caseNumbers[i],
-                        objOpenSTAAD.Load.GetLoadCaseTitle(caseNumbers[i]));
+                    int nComb = objOpenSTAAD.Load.GetLoadCombinationCaseCount;
+                    var result = new LoadCombinationData[nComb];
+
+                    // The array is sized from the count beforehand because it is passed by ref to be
+                    // filled.
+                    var caseNumbers = new int[nComb];
+                    objOpenSTAAD.Load.GetLoadCombinationCaseNumbers(ref caseNumbers);
+
+                    for (int i = 0; i < nComb; i++)
+                    {
+                        result[i] = new LoadCombinationData(caseNumbers[i],
+                            objOpenSTAAD.Load.GetLoadCaseTitle(caseNumbers[i]));
+                    }
+                    return result;
                 }
-                return result;
             }
             catch (Exception ex)
             {
