@@ -161,24 +161,30 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                             memberSet.Add(conn.Item2);
                         }
                     }
-                    // Sort by physical distance from the model origin
+                    // Sort by physical distance from one end of the mark
                     var sequence = new List<int>(memberSet.Count);
                     foreach (int nodeNo in memberSet)
                     {
                         if (nodeCoordByNo.ContainsKey(nodeNo))
                             sequence.Add(nodeNo);
                     }
-                    // Nodes are ordered by squared distance from the origin, which gives the
-                    // correct order along a straight mark only when the mark runs away from the
-                    // origin; equal distances leave the order unspecified.
-                    sequence.Sort((a, b) =>
+                    // Nodes are ordered by squared distance from one end node of the mark, which
+                    // gives the order along a straight mark; the end nearer the origin comes first.
+                    if (sequence.Count > 1)
                     {
-                        var (ax, ay, az) = nodeCoordByNo[a];
-                        var (bx, by, bz) = nodeCoordByNo[b];
-                        double distA = ax * ax + ay * ay + az * az;
-                        double distB = bx * bx + by * by + bz * bz;
-                        return distA.CompareTo(distB);
-                    });
+                        Func<int, int, double> dist2 = (p, q) =>
+                        {
+                            var (px, py, pz) = nodeCoordByNo[p];
+                            var (qx, qy, qz) = nodeCoordByNo[q];
+                            return (px - qx) * (px - qx) + (py - qy) * (py - qy) + (pz - qz) * (pz - qz);
+                        };
+                        int endA = sequence.OrderByDescending(n => dist2(sequence[0], n)).First();
+                        int endB = sequence.OrderByDescending(n => dist2(endA, n)).First();
+                        var (ax0, ay0, az0) = nodeCoordByNo[endA];
+                        var (bx0, by0, bz0) = nodeCoordByNo[endB];
+                        int startNode = (ax0 * ax0 + ay0 * ay0 + az0 * az0) <= (bx0 * bx0 + by0 * by0 + bz0 * bz0) ? endA : endB;
+                        sequence.Sort((a, b) => dist2(startNode, a).CompareTo(dist2(startNode, b)));
+                    }
                     connectionSequenceByMark[mark] = sequence;
 
                     // Only an ElementType of "Column", ignoring case, uses the column property
