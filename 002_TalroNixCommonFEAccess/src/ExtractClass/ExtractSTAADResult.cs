@@ -23,8 +23,16 @@ namespace TalroNix.Common.FEAccess.ExtractClass
 
         public void StaadRegistryEditor()
         {
-            AddOpenSTAADs();
-            MessageBox.Show("Registry keys added successfully.");
+            try
+            {
+                AddOpenSTAADs();
+                MessageBox.Show("Registry keys added successfully.");
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Registry keys could not be added: " + ex.Message,
+                    "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         public void NodeCoordinate(string saveLocation, string errorLocation,
@@ -306,8 +314,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass
 
         /// <summary>
         /// Registry entries are written under HKEY_CLASSES_ROOT, which needs elevated rights; any
-        /// failure is only written to the console, so the caller's success message is shown
-        /// regardless.
+        /// failure is written to the console and passed on to the caller, which then shows an
+        /// error instead of the success message.
         /// </summary>
         static void AddOpenSTAADs()
         {
@@ -358,6 +366,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             catch (Exception ex)
             {
                 Console.WriteLine("An error occurred: " + ex.Message);
+                throw;
             }
         }
 
