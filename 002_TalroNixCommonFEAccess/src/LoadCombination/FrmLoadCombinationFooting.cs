@@ -301,9 +301,9 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                     catch (Exception ex)
                     {
                         new HelperAPI().LogErrorToFile(ex, error);
-                        // A failed insert is logged and skipped without moving the progress bar.
-                        // The final assignment below still jumps the bar to 100.
-                        continue;
+                        // A failed insert is logged and passed on, so the save stops here.
+                        // The outer handler then shows the error instead of the success message.
+                        throw;
                     }
                     // Update progress bar
                     ToolStripProgBarUltimate.Value = Math.Min(100, (int)((i + 1) * progressStep));
@@ -376,7 +376,7 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                     catch (Exception ex)
                     {
                         new HelperAPI().LogErrorToFile(ex, error);
-                        continue;
+                        throw;
                     }
                     // Update progress bar
                     ToolStripProgBarService.Value = Math.Min(100, (int)((i + 1) * progressStep));
