@@ -203,8 +203,8 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                     {
                         var sqlParams = new Dictionary<string, object>
                         {
-                            { "@ComboNo",    comboNo.Replace("'", "''") },
-                            { "@ComboName",  comboName.Replace("'", "''") }
+                            { "@ComboNo",    comboNo },
+                            { "@ComboName",  comboName }
                         };
 
                         const string query = "INSERT INTO LoadCombination_Ultimate_Steel(ComboNo, ComboName) VALUES(@ComboNo, @ComboName)";
