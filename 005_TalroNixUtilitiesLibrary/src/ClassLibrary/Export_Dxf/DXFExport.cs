@@ -68,7 +68,7 @@ namespace TalroNix.Utilities.Library.ClassLibrary.Export_Dxf
                 string[] markNameNumArray = markList.Select(name =>
                 {
                     // A mark that is not a comma-separated list of integers throws here, and the
-                    // outer catch then ends the whole export without a message.
+                    // outer catch then ends the whole export with a message.
                     int[] numbers = name.Split(',').Select(int.Parse).ToArray();
                     return numbers.Length == 1 ? name : name;
                 }).ToArray();
@@ -77,16 +77,16 @@ namespace TalroNix.Utilities.Library.ClassLibrary.Export_Dxf
                 {
                     string MarknameNum = markNameNumArray[i].ToString();
                     // NodeConnection is read as "start,end" and split at its first comma. When a
-                    // rebar layer row is missing, the LEFT JOIN gives NULL, SQLite's || turns the
-                    // whole label into NULL, and ToString then yields an empty string.
+                    // rebar layer row is missing, the LEFT JOIN gives NULL, which IFNULL counts
+                    // as 0 so the label is still formed.
                     string query = @"SELECT 
                                            Data.Member AS [Element],                                          
-                                           'TB = ' || (Layer1Top.LeftSide + Layer2Top.LeftSide + Layer3Top.LeftSide) || ' - ' || Data.MainRebar ||'Ø' AS [Left],
-                                           'TB = ' || (Layer1Top.MidSide + Layer2Top.MidSide + Layer3Top.MidSide) || ' - ' || Data.MainRebar ||'Ø' AS [Mid],
-                                           'TB = ' || (Layer1Top.RightSide + Layer2Top.RightSide + Layer3Top.RightSide) || ' - ' || Data.MainRebar ||'Ø' AS [Right],
-                                           'BB = ' ||  (Layer1Bot.LeftSide + Layer2Bot.LeftSide + Layer3Bot.LeftSide) || ' - ' || Data.MainRebar ||'Ø' AS [Left],
-                                           'BB = ' ||  (Layer1Bot.MidSide + Layer2Bot.MidSide + Layer3Bot.MidSide) || ' - ' || Data.MainRebar ||'Ø' AS [Mid],
-                                           'BB = ' ||  (Layer1Bot.RightSide + Layer2Bot.RightSide + Layer3Bot.RightSide) || ' - ' || Data.MainRebar ||'Ø' AS [Right],     
+                                           'TB = ' || (IFNULL(Layer1Top.LeftSide, 0) + IFNULL(Layer2Top.LeftSide, 0) + IFNULL(Layer3Top.LeftSide, 0)) || ' - ' || Data.MainRebar ||'Ø' AS [Left],
+                                           'TB = ' || (IFNULL(Layer1Top.MidSide, 0) + IFNULL(Layer2Top.MidSide, 0) + IFNULL(Layer3Top.MidSide, 0)) || ' - ' || Data.MainRebar ||'Ø' AS [Mid],
+                                           'TB = ' || (IFNULL(Layer1Top.RightSide, 0) + IFNULL(Layer2Top.RightSide, 0) + IFNULL(Layer3Top.RightSide, 0)) || ' - ' || Data.MainRebar ||'Ø' AS [Right],
+                                           'BB = ' ||  (IFNULL(Layer1Bot.LeftSide, 0) + IFNULL(Layer2Bot.LeftSide, 0) + IFNULL(Layer3Bot.LeftSide, 0)) || ' - ' || Data.MainRebar ||'Ø' AS [Left],
+                                           'BB = ' ||  (IFNULL(Layer1Bot.MidSide, 0) + IFNULL(Layer2Bot.MidSide, 0) + IFNULL(Layer3Bot.MidSide, 0)) || ' - ' || Data.MainRebar ||'Ø' AS [Mid],
+                                           'BB = ' ||  (IFNULL(Layer1Bot.RightSide, 0) + IFNULL(Layer2Bot.RightSide, 0) + IFNULL(Layer3Bot.RightSide, 0)) || ' - ' || Data.MainRebar ||'Ø' AS [Right],     
                                            fnStart.X_Coordinate AS NearX, fnStart.Y_Coordinate AS NearY, 
                                            fnEnd.X_Coordinate AS FarX, fnEnd.Y_Coordinate AS FarY     
                                         FROM 
@@ -175,8 +175,9 @@ namespace TalroNix.Utilities.Library.ClassLibrary.Export_Dxf
                     MessageBox.Show("Error exporting DXF file: " + ex.Message);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("Error exporting DXF file: " + ex.Message);
             }
         }
         public void BeamScheduleCad()
@@ -202,14 +203,14 @@ namespace TalroNix.Utilities.Library.ClassLibrary.Export_Dxf
                                         Section.Width || 'mm',
                                         Section.Height || 'mm', 
                    
-                                        (Layer1Top.LeftSide + Layer2Top.LeftSide + Layer3Top.LeftSide) || ' - ' || Data.MainRebar ||'mm Ø' AS [Left],
-                                        (Layer1Bot.LeftSide + Layer2Bot.LeftSide + Layer3Bot.LeftSide) || ' - ' || Data.MainRebar ||'mm Ø' AS [Left],
+                                        (IFNULL(Layer1Top.LeftSide, 0) + IFNULL(Layer2Top.LeftSide, 0) + IFNULL(Layer3Top.LeftSide, 0)) || ' - ' || Data.MainRebar ||'mm Ø' AS [Left],
+                                        (IFNULL(Layer1Bot.LeftSide, 0) + IFNULL(Layer2Bot.LeftSide, 0) + IFNULL(Layer3Bot.LeftSide, 0)) || ' - ' || Data.MainRebar ||'mm Ø' AS [Left],
 
-                                        (Layer1Top.MidSide + Layer2Top.MidSide + Layer3Top.MidSide) || ' - ' || Data.MainRebar ||'mm Ø' AS [Mid],
-                                        (Layer1Bot.MidSide + Layer2Bot.MidSide + Layer3Bot.MidSide) || ' - ' || Data.MainRebar ||'mm Ø' AS [Mid],
+                                        (IFNULL(Layer1Top.MidSide, 0) + IFNULL(Layer2Top.MidSide, 0) + IFNULL(Layer3Top.MidSide, 0)) || ' - ' || Data.MainRebar ||'mm Ø' AS [Mid],
+                                        (IFNULL(Layer1Bot.MidSide, 0) + IFNULL(Layer2Bot.MidSide, 0) + IFNULL(Layer3Bot.MidSide, 0)) || ' - ' || Data.MainRebar ||'mm Ø' AS [Mid],
 
-                                        (Layer1Top.RightSide + Layer2Top.RightSide + Layer3Top.RightSide) || ' - ' || Data.MainRebar ||'mm Ø' AS [Right],                                               
-                                        (Layer1Bot.RightSide + Layer2Bot.RightSide + Layer3Bot.RightSide) || ' - ' || Data.MainRebar ||'mm Ø' AS [Right],
+                                        (IFNULL(Layer1Top.RightSide, 0) + IFNULL(Layer2Top.RightSide, 0) + IFNULL(Layer3Top.RightSide, 0)) || ' - ' || Data.MainRebar ||'mm Ø' AS [Right],                                               
+                                        (IFNULL(Layer1Bot.RightSide, 0) + IFNULL(Layer2Bot.RightSide, 0) + IFNULL(Layer3Bot.RightSide, 0)) || ' - ' || Data.MainRebar ||'mm Ø' AS [Right],
 
                                         Data.StirrupMark,
                                         Data.WebBar,
@@ -318,28 +319,28 @@ namespace TalroNix.Utilities.Library.ClassLibrary.Export_Dxf
                 double Mainbar = Convert.ToDouble(result.Rows[i][11]);
 
                 // Left Support
-                double TL1 = Convert.ToDouble(result.Rows[i][12]);
-                double TL2 = Convert.ToDouble(result.Rows[i][13]);
-                double TL3 = Convert.ToDouble(result.Rows[i][14]);
-                double BL1 = Convert.ToDouble(result.Rows[i][15]);
-                double BL2 = Convert.ToDouble(result.Rows[i][16]);
-                double BL3 = Convert.ToDouble(result.Rows[i][17]);
+                double TL1 = ConvertToDouble(result.Rows[i][12]);
+                double TL2 = ConvertToDouble(result.Rows[i][13]);
+                double TL3 = ConvertToDouble(result.Rows[i][14]);
+                double BL1 = ConvertToDouble(result.Rows[i][15]);
+                double BL2 = ConvertToDouble(result.Rows[i][16]);
+                double BL3 = ConvertToDouble(result.Rows[i][17]);
 
                 // Mid Support
-                double TM1 = Convert.ToDouble(result.Rows[i][18]);
-                double TM2 = Convert.ToDouble(result.Rows[i][19]);
-                double TM3 = Convert.ToDouble(result.Rows[i][20]);
-                double BM1 = Convert.ToDouble(result.Rows[i][21]);
-                double BM2 = Convert.ToDouble(result.Rows[i][22]);
-                double BM3 = Convert.ToDouble(result.Rows[i][23]);
+                double TM1 = ConvertToDouble(result.Rows[i][18]);
+                double TM2 = ConvertToDouble(result.Rows[i][19]);
+                double TM3 = ConvertToDouble(result.Rows[i][20]);
+                double BM1 = ConvertToDouble(result.Rows[i][21]);
+                double BM2 = ConvertToDouble(result.Rows[i][22]);
+                double BM3 = ConvertToDouble(result.Rows[i][23]);
 
                 // Right Support
-                double TR1 = Convert.ToDouble(result.Rows[i][24]);
-                double TR2 = Convert.ToDouble(result.Rows[i][25]);
-                double TR3 = Convert.ToDouble(result.Rows[i][26]);
-                double BR1 = Convert.ToDouble(result.Rows[i][27]);
-                double BR2 = Convert.ToDouble(result.Rows[i][28]);
-                double BR3 = Convert.ToDouble(result.Rows[i][29]);
+                double TR1 = ConvertToDouble(result.Rows[i][24]);
+                double TR2 = ConvertToDouble(result.Rows[i][25]);
+                double TR3 = ConvertToDouble(result.Rows[i][26]);
+                double BR1 = ConvertToDouble(result.Rows[i][27]);
+                double BR2 = ConvertToDouble(result.Rows[i][28]);
+                double BR3 = ConvertToDouble(result.Rows[i][29]);
 
                 // Draw Beam Section                             
                 BeamSectionCad(dxf, layerTextName, layerTableName, layerRebarName, layerGirderName, xSection + 0.3, 0, MarkName,
