@@ -218,10 +218,11 @@ public class PrintPreview : Form
         }
       }
       // Save the resulting document.
-      newdoc.Save(path.Replace(".pdf", "_Combined.pdf"));
+      string combinedPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), System.IO.Path.GetFileNameWithoutExtension(path) + "_Combined.pdf");
+      newdoc.Save(combinedPath);
 
       // Start "The" viewer.
-      System.Diagnostics.Process.Start(path.Replace(".pdf", "_Combined.pdf"));
+      System.Diagnostics.Process.Start(combinedPath);
     }
 
     public void MergePDF()
