@@ -764,6 +764,7 @@ namespace StructuralDraftingLibrary
                 outerLoop[0] = acadApp.Application.ActiveDocument.ModelSpace.AddCircle(center, MainRebar / 2d);
                 hatch.HatchStyle = 2;
                 hatch.AppendOuterLoop(outerLoop);
+                hatch.Evaluate();
                 hatch.Layer = layerRebarName;
                 outerLoop[0].Layer = layerRebarName;
             }
@@ -894,6 +895,7 @@ namespace StructuralDraftingLibrary
                     outerLoop[0] = acadApp.Application.ActiveDocument.ModelSpace.AddCircle(center, Operators.DivideObject(MainRebar, 2));
                     hatch.HatchStyle = 2;
                     hatch.AppendOuterLoop(outerLoop);
+                    hatch.Evaluate();
                     hatch.Layer = rebarLayerName;
                     outerLoop[0].Layer = rebarLayerName;
                 }
