@@ -250,8 +250,8 @@ internal class FrmLoadCombinationBeam : Form
 					{
 						Dictionary<string, object> parameters = new Dictionary<string, object>
 						{
-							["@ComboNo"] = text.Replace("'", "''"),
-							["@ComboName"] = text2.Replace("'", "''")
+							["@ComboNo"] = text,
+							["@ComboName"] = text2
 						};
 						string actualQuery = "INSERT INTO \r\n                                                LoadCombination_Ultimate_Beam\r\n                                                    (ComboNo, ComboName) \r\n                                                VALUES (@ComboNo, @ComboName)";
 						new SQLCommandLibrary().Execute_CRUD(saveLocation, errorLocation, actualQuery, parameters);
@@ -352,8 +352,8 @@ internal class FrmLoadCombinationBeam : Form
 					{
 						Dictionary<string, object> parameters = new Dictionary<string, object>
 						{
-							["@ComboNo"] = text.Replace("'", "''"),
-							["@ComboName"] = text2.Replace("'", "''")
+							["@ComboNo"] = text,
+							["@ComboName"] = text2
 						};
 						string actualQuery = "INSERT INTO \r\n                                                LoadCombination_Service_Beam\r\n                                                    (ComboNo, ComboName) \r\n                                                VALUES (@ComboNo, @ComboName)";
 						new SQLCommandLibrary().Execute_CRUD(saveLocation, errorLocation, actualQuery, parameters);

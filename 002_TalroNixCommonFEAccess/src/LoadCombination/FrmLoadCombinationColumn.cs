@@ -171,8 +171,8 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                     {
                         var parameters = new Dictionary<string, object>
                         {
-                            { "@ComboNo", colA.Replace("'", "''") },
-                            { "@ComboName", colB.Replace("'", "''") }
+                            { "@ComboNo", colA },
+                            { "@ComboName", colB }
                         };
                         string sqlQuery = "INSERT INTO LoadCombination_Ultimate_Column(ComboNo, ComboName) " +
                                           "VALUES(@ComboNo, @ComboName)";

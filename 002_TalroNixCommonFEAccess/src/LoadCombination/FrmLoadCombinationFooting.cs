@@ -292,9 +292,9 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                             "VALUES (@ComboNo, @ComboName, @ComboFactor)",
                             new Dictionary<string, object>
                             {
-                                { "@ComboNo", comboNo.Replace("'", "''") },
-                                { "@ComboName", comboName.Replace("'", "''") },
-                                { "@ComboFactor", factorVal.Replace("'", "''") }
+                                { "@ComboNo", comboNo },
+                                { "@ComboName", comboName },
+                                { "@ComboFactor", factorVal }
                             });
                     }
                     // Catch database errors and log
@@ -369,8 +369,8 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                             "VALUES(@ComboNo, @ComboName)",
                             new Dictionary<string, object>
                             {
-                                { "@ComboNo", comboNo.Replace("'", "''") },
-                                { "@ComboName", comboName.Replace("'", "''") }
+                                { "@ComboNo", comboNo },
+                                { "@ComboName", comboName }
                             });
                     }
                     catch (Exception ex)
