@@ -233,7 +233,7 @@ internal class FrmLoadCombinationBeam : Form
 				double num = 100.0 / (double)count;
 				ToolStripProgBarUltimate.Value = 0;
 				// The whole saved set is replaced. A row that fails to insert is logged and
-				// skipped, so the table keeps only the rows that went in.
+				// stops the save with an error, so the table keeps only the rows before it.
 				new SQLCommandLibrary().ClearTable(saveLocation, errorLocation, "LoadCombination_Ultimate_Beam");
 				for (int i = 0; i < count; i++)
 				{
@@ -259,7 +259,7 @@ internal class FrmLoadCombinationBeam : Form
 					catch (Exception exception)
 					{
 						new HelperAPI().LogErrorToFile(exception, errorLocation);
-						continue;
+						throw;
 					}
 					// Math.Min keeps rounding from going past the bar's maximum of 100.
 					ToolStripProgBarUltimate.Value = Math.Min(100, (int)((double)(i + 1) * num));
@@ -361,7 +361,7 @@ internal class FrmLoadCombinationBeam : Form
 					catch (Exception exception)
 					{
 						new HelperAPI().LogErrorToFile(exception, errorLocation);
-						continue;
+						throw;
 					}
 					ToolStripProgBarService.Value = Math.Min(100, (int)((double)(i + 1) * num));
 					Application.DoEvents();

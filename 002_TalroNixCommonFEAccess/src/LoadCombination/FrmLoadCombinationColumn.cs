@@ -154,7 +154,7 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                 double progressStep = 100.0 / rowCount;
                 ToolStripProgBarUltimate.Value = 0;
                 // The table is emptied before inserting, so Accept replaces the saved list. Rows
-                // skipped or failed below are not kept.
+                // skipped below are not kept, and a failed insert stops the save.
                 new SQLCommandLibrary().ClearTable(dbPath, errorPath, "LoadCombination_Ultimate_Column");
                 for (int i = 0; i < rowCount; i++)
                 {
@@ -181,13 +181,13 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                     }
                     catch (System.Exception exception)
                     {
-                        // A failed insert is logged and the remaining rows are still tried, and
-                        // the success message still follows.
+                        // A failed insert is logged and passed on, so the error shows instead of
+                        // the success message.
                         new HelperAPI().LogErrorToFile(exception, errorPath);
-                        continue;
+                        throw;
                     }
 
-                    // Math.Min caps rounding above 100. Skipped or failed rows leave the bar
+                    // Math.Min caps rounding above 100. Skipped rows leave the bar
                     // unchanged until it is forced to 100 after the loop.
                     ToolStripProgBarUltimate.Value = Math.Min(100, (int)((i + 1) * progressStep));
 

@@ -185,8 +185,8 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                 // Clear target table before writing new rows
                 new SQLCommandLibrary().ClearTable(saveLocation, errorLocation, "LoadCombination_Ultimate_Steel");
 
-                // The table is already cleared, so any row skipped or failing below is absent from
-                // the stored set, yet the success message still shows.
+                // The table is already cleared, so any row skipped below is absent from the stored
+                // set, and a failed insert stops the save with an error.
                 for (int i = 0; i < rowCount; i++)
                 {
                     var row = DgvLoadCombinationUltimateSet.Rows[i];
@@ -213,7 +213,7 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                     catch (Exception exception)
                     {
                         new HelperAPI().LogErrorToFile(exception, errorLocation);
-                        continue;
+                        throw;
                     }
 
                     ToolStripProgBarUltimate.Value = Math.Min(100, (int)((i + 1) * step));
@@ -221,7 +221,7 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                     Application.DoEvents();
                 }
 
-                // Forced to 100 because skipped or failed rows never advance the bar, and
+                // Forced to 100 because skipped rows never advance the bar, and
                 // truncation can leave it short.
                 ToolStripProgBarUltimate.Value = 100;
                 MessageBox.Show(Resources.WarningLoadCombiSet, Resources.WarningLoadCombititle, MessageBoxButtons.OK, MessageBoxIcon.Information);
