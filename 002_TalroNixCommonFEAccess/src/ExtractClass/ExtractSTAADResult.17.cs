@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.CSharp.RuntimeBinder;
@@ -96,6 +97,28 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         }
 
         /// <summary>
+        /// Orders a mark's nodes by squared distance from one end node of the mark, which gives
+        /// the order along a straight mark; the end nearer the origin comes first. A node missing
+        /// from <paramref name="coords"/> throws KeyNotFoundException.
+        /// </summary>
+        private static void SortAlongMark(List<int> nodes, Dictionary<int, (double, double, double)> coords)
+        {
+            if (nodes.Count < 2) return;
+            Func<int, int, double> dist2 = (p, q) =>
+            {
+                var (px, py, pz) = coords[p];
+                var (qx, qy, qz) = coords[q];
+                return (px - qx) * (px - qx) + (py - qy) * (py - qy) + (pz - qz) * (pz - qz);
+            };
+            int endA = nodes.OrderByDescending(n => dist2(nodes[0], n)).First();
+            int endB = nodes.OrderByDescending(n => dist2(endA, n)).First();
+            var (ax, ay, az) = coords[endA];
+            var (bx, by, bz) = coords[endB];
+            int startNode = (ax * ax + ay * ay + az * az) <= (bx * bx + by * by + bz * bz) ? endA : endB;
+            nodes.Sort((a, b) => dist2(startNode, a).CompareTo(dist2(startNode, b)));
+        }
+
+        /// <summary>
         /// Provides a lock object for serializing COM calls into the STAAD.Pro instance.
         /// </summary>
         public static class StaadDispatcher
@@ -121,19 +144,6 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             public Dictionary<int, string> loadCaseTitles;
             public ExtractSTAADResult Owner;
             public Comparison<int> NodeOrder;
-
-            /// <summary>Orders two nodes by their squared distance from the origin.</summary>
-            internal int CompareNodeDistances(int a, int b)
-            {
-                var first = nodeCoords[a];
-                var second = nodeCoords[b];
-                // Squared distances keep the same order as true distances, so no square root is
-                // needed. Ties compare as equal, and a node missing from nodeCoords throws
-                // KeyNotFoundException.
-                double firstDistance = first.Item1 * first.Item1 + first.Item2 * first.Item2 + first.Item3 * first.Item3;
-                double secondDistance = second.Item1 * second.Item1 + second.Item2 * second.Item2 + second.Item3 * second.Item3;
-                return firstDistance.CompareTo(secondDistance);
-            }
 
             /// <summary>
             /// A node counts as selected if it is in either the service set or the ultimate set.

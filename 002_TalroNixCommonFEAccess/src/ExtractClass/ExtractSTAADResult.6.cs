@@ -134,7 +134,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     // Nodes are ordered along the beam by coordinate so that consecutive pairs
                     // form the mark's segment chain. Nodes without coordinates are dropped first
                     // so the comparer never looks up a missing key.
-                    sortedNodes.Sort(state.CompareNodeDistances);
+                    SortAlongMark(sortedNodes, nodeCoords);
                     sortedNodesByMark[mark] = sortedNodes;
 
                     elementPropsByMark[mark] = sqlAccess.GetElementProperties(saveLocation, errorLocation, mark);

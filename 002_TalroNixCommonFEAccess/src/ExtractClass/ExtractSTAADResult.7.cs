@@ -153,15 +153,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                             orderedNodes.Add(n);
                     }
 
-                    // Sort nodes by distance from origin (bottom = closest to origin)
-                    orderedNodes.Sort((a, b) =>
-                    {
-                        var c1 = nodeCoords[a];
-                        var c2 = nodeCoords[b];
-                        double d1 = c1.x * c1.x + c1.y * c1.y + c1.z * c1.z;
-                        double d2 = c2.x * c2.x + c2.y * c2.y + c2.z * c2.z;
-                        return d1.CompareTo(d2);
-                    });
+                    // Sort nodes along the mark (bottom = the end closest to origin)
+                    SortAlongMark(orderedNodes, nodeCoords);
 
                     // Store ordered node numbers for this mark
                     columnMark_membersOrdered[mark] = orderedNodes;

@@ -168,23 +168,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         if (nodeCoordByNo.ContainsKey(nodeNo))
                             sequence.Add(nodeNo);
                     }
-                    // Nodes are ordered by squared distance from one end node of the mark, which
-                    // gives the order along a straight mark; the end nearer the origin comes first.
-                    if (sequence.Count > 1)
-                    {
-                        Func<int, int, double> dist2 = (p, q) =>
-                        {
-                            var (px, py, pz) = nodeCoordByNo[p];
-                            var (qx, qy, qz) = nodeCoordByNo[q];
-                            return (px - qx) * (px - qx) + (py - qy) * (py - qy) + (pz - qz) * (pz - qz);
-                        };
-                        int endA = sequence.OrderByDescending(n => dist2(sequence[0], n)).First();
-                        int endB = sequence.OrderByDescending(n => dist2(endA, n)).First();
-                        var (ax0, ay0, az0) = nodeCoordByNo[endA];
-                        var (bx0, by0, bz0) = nodeCoordByNo[endB];
-                        int startNode = (ax0 * ax0 + ay0 * ay0 + az0 * az0) <= (bx0 * bx0 + by0 * by0 + bz0 * bz0) ? endA : endB;
-                        sequence.Sort((a, b) => dist2(startNode, a).CompareTo(dist2(startNode, b)));
-                    }
+                    SortAlongMark(sequence, nodeCoordByNo);
                     connectionSequenceByMark[mark] = sequence;
 
                     // Only an ElementType of "Column", ignoring case, uses the column property
