@@ -76,7 +76,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                                     // when the beam starts here, or its start coordinates (indices
                                     // 3 and 4) otherwise.
                                     var Neighbour =
-                                        BeamProp[9] == BeamProp2[9] ? CalculateAngle(Math.Abs(BeamProp[3]), Math.Abs(BeamProp[4]), Math.Abs(BeamProp2[6]), Math.Abs(BeamProp2[7])) : CalculateAngle(Math.Abs(BeamProp[3]), Math.Abs(BeamProp[4]), Math.Abs(BeamProp2[3]), Math.Abs(BeamProp2[4]));
+                                        BeamProp[9] == BeamProp2[9] ? CalculateAngle(BeamProp[3], BeamProp[4], BeamProp2[6], BeamProp2[7]) : CalculateAngle(BeamProp[3], BeamProp[4], BeamProp2[3], BeamProp2[4]);
                                     // When the column angle (index 12) and the beam angle fall in
                                     // the same band (both inside 45–135, or both outside), half of
                                     // index 1 is used; otherwise half of index 0 is used. For
@@ -101,7 +101,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                                     var JointDir = BeamProp[10] == BeamProp2[9] ? 1 : -1;
                                     var LocalOffsetHeight = HeightOffset ? (Convert.ToDouble((Math.Round(BeamProp2[1], 2)) * 1000)) * -1 / 2000 : 0;  //This will return -ve (up) height which will be use for offset
                                     var Neighbour =
-                                        BeamProp[10] == BeamProp2[9] ? CalculateAngle(Math.Abs(BeamProp[6]), Math.Abs(BeamProp[7]), Math.Abs(BeamProp2[6]), Math.Abs(BeamProp2[7])) : CalculateAngle(Math.Abs(BeamProp[6]), Math.Abs(BeamProp[7]), Math.Abs(BeamProp2[3]), Math.Abs(BeamProp2[4]));
+                                        BeamProp[10] == BeamProp2[9] ? CalculateAngle(BeamProp[6], BeamProp[7], BeamProp2[6], BeamProp2[7]) : CalculateAngle(BeamProp[6], BeamProp[7], BeamProp2[3], BeamProp2[4]);
                                     var offSetDir = ((BeamProp[12] > 45 && BeamProp[12] < 135) && (Neighbour > 45 && Neighbour < 135)) || ((BeamProp[12] <= 45 || BeamProp[12] >= 135) && (Neighbour <= 45 || Neighbour >= 135)) ? Convert.ToDouble(BeamProp[1] * 1000 / 2000) : Convert.ToDouble(BeamProp[0] * 1000 / 2000);
                                     objOpenSTAAD.Property.AssignMemberSpecToBeam(connectedBeams[SupSec], objOpenSTAAD.Property.CreateMemberOffsetSpec(Joint, 1,
                                         offSetDir * JointDir, LocalOffsetHeight, 0));
