@@ -74,9 +74,11 @@ namespace TalroNix.Tests.Api
                     grid.ClearSelection();
                     grid.Rows[1].Selected = true;
                     Click(form, moveRight);
+                    // A name with an apostrophe is stored as typed.
+                    ((DataGridView)form.Controls.Find(list + "Set", true).Single()).Rows[0].Cells[1].Value = "U1 owner's";
 
                     Assert.Equal(new[] { "Load Combination" }, Dialogs.CloseMessageBoxes(() => Click(form, accept)));
-                    Assert.Equal("1,U1", p.Rows($"SELECT ComboNo, ComboName FROM LoadCombination_{table}"));
+                    Assert.Equal("1,U1 owner's", p.Rows($"SELECT ComboNo, ComboName FROM LoadCombination_{table}"));
                     Assert.Equal("S1", grid.Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
                 }
                 finally

@@ -44,8 +44,8 @@ namespace TalroNix.Tests.Core
             Assert.Equal(0.345, stirrup.Type2, 9);
             Assert.Equal(0.742, stirrup.Type4, 3);
 
-            var beam = new Section_Properties.Beam { Length = 5 };
-            Assert.Equal(5000.0, beam.Lengthmm);
+            var beam = new Section_Properties.Beam { Length = 5, Width = 0.3, Height = 0.6 };
+            Assert.Equal((5000.0, 300.0, 600.0), (beam.Lengthmm, beam.Widthmm, beam.Heightmm));
             Assert.Equal(0.04, beam.ConcreteCover, 9);
         }
     }

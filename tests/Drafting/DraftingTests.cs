@@ -60,6 +60,7 @@ namespace TalroNix.Tests.Drafting
             Assert.Equal(bars, Bars().Distinct().Count());
             Assert.All(Bars(), bar => Assert.InRange(bar.Item1, 60, 340));
             Assert.All(App.Drawing.ModelSpace.OfType<Circle>(), c => Assert.Equal((10.0, "10. Rebar"), (c.Radius, c.Layer)));
+            Assert.All(App.Drawing.ModelSpace.OfType<Hatch>(), h => Assert.True(h.Evaluated));
             Assert.Equal(new[] { ("2. Column", 182), ("10. Rebar", 10) }, App.Drawing.Layers.Select(l => (l.Name, l.color)));
         }
 

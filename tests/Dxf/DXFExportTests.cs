@@ -110,6 +110,31 @@ namespace TalroNix.Tests.Dxf
         }
 
         [Fact]
+        public void BothExports_CountTheBarsOfABeamWithOnlyItsFirstLayers()
+        {
+            using (var p = TwoBeamDesign())
+            {
+                foreach (string table in new[] { "Beam_RebarLayer", "Beam_TempRebarLayer" })
+                    p.Execute($"DELETE FROM {table} WHERE Mark = '2' AND LayerLocation NOT LIKE '%1'");
+                string file = Path.Combine(p.Folder, "schedule.dxf");
+                Dialogs.CloseMessageBoxes(() => new DXFExport().BeamScheduleCad(), file);
+                Assert.Contains("2 - 20mm \\U+00D8", Texts(Entities(file)));
+
+                file = Path.Combine(p.Folder, "level.dxf");
+                GraphicsStoredData.FloorLevelSelected = "L1";
+                try
+                {
+                    Dialogs.CloseMessageBoxes(() => new DXFExport().BeamScheduleCadLevel(), file);
+                }
+                finally
+                {
+                    GraphicsStoredData.FloorLevelSelected = "Show All Level";
+                }
+                Assert.Contains("TB = 2 - 20\\U+00D8  BB = 2 - 20\\U+00D8", Texts(Entities(file)));
+            }
+        }
+
+        [Fact]
         public void BeamScheduleCadLevel_RefusesAllLevels()
         {
             using (var p = TwoBeamDesign())
