@@ -14,6 +14,9 @@ using System.Security.Cryptography;
 
 namespace TalroNix.Common.FEAccess.ExtractClass
 {
+    /// <summary>
+    /// Extraction functions specifically for STAAD
+    /// </summary>
     partial class ExtractSTAADResult
     {
         static dynamic objOpenSTAAD;
