@@ -120,7 +120,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 foreach (string mark in beamMarks)
                 {
                     HashSet<int> uniqueNodes = new();
-                    foreach (int memberNo in ParseMarkListA(mark))
+                    foreach (int memberNo in ParseBeamMarkList(mark))
                     {
                         // Members of a mark that are missing from FEA_Beam_Member are skipped, not
                         // treated as an error.

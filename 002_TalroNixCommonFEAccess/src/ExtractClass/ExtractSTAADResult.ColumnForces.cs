@@ -135,7 +135,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     HashSet<int> nodeSet = new HashSet<int>();
                     // Members missing from FEA_Column_Member add no nodes, so a mark made only of
                     // such members gives an empty chain and rows built from no samples.
-                    foreach (int memberNo in ParseMarkListB(mark))
+                    foreach (int memberNo in ParseColumnMarkList(mark))
                     {
                         if (memberToNodes.TryGetValue(memberNo, out var nodes))
                         {
@@ -343,7 +343,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                         var (TorsionMid, AxialMid, ShearYMid, ShearXMid, MomentYMid, MomentXMid, MomentXMinMid) = BeamMemStressResult(memberForceList, memberLengthLengthwise * 0.33, memberLengthLengthwise * 0.67);
                         var (TorsionRight, AxialRight, ShearYRight, ShearXRight, MomentYRight, MomentXRight, MomentXMinRight) = BeamMemStressResult(memberForceList, memberLengthLengthwise * 0.83, memberLengthLengthwise);
 
-                        rows.Add(BuildBeamParametersXY(
+                        rows.Add(BuildColumnForceParameters(
                             currentMark, loadCaseTitleMap[loadCaseID],
                             TorsionLeft, TorsionMid, TorsionRight,
                             AxialLeft, AxialMid, AxialRight,

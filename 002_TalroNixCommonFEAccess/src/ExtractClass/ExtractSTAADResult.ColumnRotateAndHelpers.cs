@@ -117,7 +117,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
 
 
 
-        internal static List<int> ParseMarkListA(string markCsv)
+        internal static List<int> ParseBeamMarkList(string markCsv)
         {
             var ints = new List<int>();
             // Null or blank input gives an empty list.
@@ -131,7 +131,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
 
         // Build the member-force param dictionary with single X and Y moments
         // (no top/bottom split).
-        internal static Dictionary<string, object> BuildBeamParametersXY(
+        internal static Dictionary<string, object> BuildColumnForceParameters(
             string memberNo, string loadCombination,
             double axialL, double axialM, double axialR,
             double shearXL, double shearXM, double shearXR,
@@ -178,7 +178,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             };
         }
 
-        internal static List<int> ParseMarkListB(string markCsv)
+        internal static List<int> ParseColumnMarkList(string markCsv)
         {
             var ints = new List<int>();
             // Null or blank input gives an empty list; entries that fail to parse are skipped and
@@ -189,8 +189,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             return ints;
         }
 
-        // Same keys as BuildBeamParametersXY.
-        internal static Dictionary<string, object> BuildBeamParametersXYAlt(
+        // Same keys as BuildColumnForceParameters.
+        internal static Dictionary<string, object> BuildSteelForceParameters(
             string memberNo, string loadCombination,
             double axialL, double axialM, double axialR,
             double shearXL, double shearXM, double shearXR,
@@ -201,7 +201,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             (string NodeConnectionNear, string NodeConnectionFar, double Width, double Height, double BetaAngle, double OffsetNear, double OffsetFar, double LevelNo) props,
             string beamIncludeNo)
         {
-            // The keys and values are the same as in BuildBeamParametersXY.
+            // The keys and values are the same as in BuildColumnForceParameters.
             return new Dictionary<string, object>
             {
                 { "@MemberNo",           memberNo },
@@ -236,7 +236,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
             };
         }
 
-        internal static List<int> ParseMarkListC(string markCsv)
+        internal static List<int> ParseSteelMarkList(string markCsv)
         {
             var ints = new List<int>();
             // Null or blank input gives an empty list; entries that fail to parse are skipped and
@@ -257,13 +257,13 @@ namespace TalroNix.Common.FEAccess.ExtractClass
         // [minLength, maxLength]; 0 when no member matches.
         static double SelectMomentLengthExtreme(Func<(double Position, double N, double Mx, double My, double Mxx, double Myy, double SF, double t), double> selector,
             double minLength, double maxLength, bool getMax,
-            ref BeamMomentContext a)
+            ref BeamMomentContext stations)
         {
             // The seed is the opposite extreme so the first matching value always replaces it.
             double result = getMax ? double.MinValue : double.MaxValue;
             bool found = false;
 
-            foreach (var member in a.memberMomentLength)
+            foreach (var member in stations.memberMomentLength)
             {
                 // Both length bounds are inclusive.
                 if (member.Item1 >= minLength && member.Item1 <= maxLength)

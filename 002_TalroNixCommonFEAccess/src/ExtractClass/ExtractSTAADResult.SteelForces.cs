@@ -153,7 +153,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                 {
                     // Collect unique node numbers of the members of the mark
                     var memberSet = new HashSet<int>();
-                    foreach (int beamNo in ParseMarkListC(mark))
+                    foreach (int beamNo in ParseSteelMarkList(mark))
                     {
                         if (memberConnection.TryGetValue(beamNo, out var conn))
                         {
@@ -328,7 +328,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
 
                         // MomentX is the larger magnitude of Mz's peaks (Item6, Item7) and MomentY
                         // the My peak (Item5), as beams keep it.
-                        outputRows.Add(BuildBeamParametersXYAlt(mark, loadCaseTitles[comboID],
+                        outputRows.Add(BuildSteelForceParameters(mark, loadCaseTitles[comboID],
                             leftS.Item1, midLS.Item1, midRS.Item1, leftS.Item2, midLS.Item2, midRS.Item2, leftS.Item3, midLS.Item3, midRS.Item3, leftS.Item4, midLS.Item4, midRS.Item4, Math.Max(Math.Abs(leftS.Item6), Math.Abs(leftS.Item7)), Math.Max(Math.Abs(midLS.Item6), Math.Abs(midLS.Item7)), Math.Max(Math.Abs(midRS.Item6), Math.Abs(midRS.Item7)), leftS.Item5, midLS.Item5, midRS.Item5,
                             cachedMeta, tempStoredNode));
                     }
