@@ -113,12 +113,12 @@ internal class FrmLoadCombinationBeam : Form
 		}
 		foreach (DataRow row in table.Rows)
 		{
-			object[] array = new object[grid.ColumnCount];
+			object[] values = new object[grid.ColumnCount];
 			// Grid and table may differ in width. With 2 grid columns and 3 table columns only the
 			// first two values are copied, and missing values stay null.
-			int num = Math.Min(grid.ColumnCount, row.ItemArray.Length);
-			Array.Copy(row.ItemArray, array, num);
-			grid.Rows.Add(array);
+			int copied = Math.Min(grid.ColumnCount, row.ItemArray.Length);
+			Array.Copy(row.ItemArray, values, copied);
+			grid.Rows.Add(values);
 		}
 	}
 
@@ -176,35 +176,34 @@ internal class FrmLoadCombinationBeam : Form
 			// extract leaves them empty. The saved table is untouched until Accept.
 			DgvLoadCombinationUltimate.Rows.Clear();
 			DgvLoadCombinationUltimateSet.Rows.Clear();
-			LoadCombinationData[] array = null;
+			LoadCombinationData[] combinations = null;
 			// The program name must match one of these strings exactly, including case.
 			switch (GraphicsStoredData.FEA_Use)
 			{
 			case "STAAD":
-				array = new ExtractSTAADResult().GetLoadCombinations(errorLocation);
+				combinations = new ExtractSTAADResult().GetLoadCombinations(errorLocation);
 				break;
 			case "ETABS":
-				array = new ExtractETABSResult().GetLoadCombinations(errorLocation);
+				combinations = new ExtractETABSResult().GetLoadCombinations(errorLocation);
 				break;
 			case "FRAMECE":
-				array = new ExtractFRAMECeResult().GetFrameLoadCombinationBeam(errorLocation);
+				combinations = new ExtractFRAMECeResult().GetFrameLoadCombinationBeam(errorLocation);
 				break;
 			case "MIDAS":
-				array = new ExtractMIDASResult().GetFrameLoadCombinationBeam(errorLocation);
+				combinations = new ExtractMIDASResult().GetFrameLoadCombinationBeam(errorLocation);
 				break;
 			default:
 				MessageBox.Show("Unsupported FEA software type.", Resources.Warning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 			}
-			if (array == null || array.Length == 0)
+			if (combinations == null || combinations.Length == 0)
 			{
 				MessageBox.Show("No load combinations found.", Resources.WarningExtract, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
-			LoadCombinationData[] array2 = array;
-			foreach (LoadCombinationData loadCombinationData in array2)
+			foreach (LoadCombinationData combination in combinations)
 			{
-				DgvLoadCombinationUltimate.Rows.Add(loadCombinationData.CaseNumber, loadCombinationData.CaseTitle);
+				DgvLoadCombinationUltimate.Rows.Add(combination.CaseNumber, combination.CaseTitle);
 			}
 		}
 		catch (Exception ex)
@@ -230,17 +229,17 @@ internal class FrmLoadCombinationBeam : Form
 			{
 				// Each row is worth 100/count percent. With 3 rows that is 33.33, giving 33, 66
 				// and 100 after rows 1 to 3.
-				double num = 100.0 / (double)count;
+				double progressStep = 100.0 / count;
 				ToolStripProgBarUltimate.Value = 0;
 				// The whole saved set is replaced. A row that fails to insert is logged and
 				// stops the save with an error, so the table keeps only the rows before it.
 				new SQLCommandLibrary().ClearTable(saveLocation, errorLocation, "LoadCombination_Ultimate_Beam");
 				for (int i = 0; i < count; i++)
 				{
-					DataGridViewRow dataGridViewRow = DgvLoadCombinationUltimateSet.Rows[i];
-					string text = dataGridViewRow.Cells[0].Value?.ToString();
-					string text2 = dataGridViewRow.Cells[1].Value?.ToString();
-					if (string.IsNullOrWhiteSpace(text) || string.IsNullOrWhiteSpace(text2))
+					DataGridViewRow row = DgvLoadCombinationUltimateSet.Rows[i];
+					string comboNo = row.Cells[0].Value?.ToString();
+					string comboName = row.Cells[1].Value?.ToString();
+					if (string.IsNullOrWhiteSpace(comboNo) || string.IsNullOrWhiteSpace(comboName))
 					{
 						// Rows with a blank number or name are not stored and do not advance the
 						// bar. The bar is set to 100 after the loop either way.
@@ -250,8 +249,8 @@ internal class FrmLoadCombinationBeam : Form
 					{
 						Dictionary<string, object> parameters = new Dictionary<string, object>
 						{
-							["@ComboNo"] = text,
-							["@ComboName"] = text2
+							["@ComboNo"] = comboNo,
+							["@ComboName"] = comboName
 						};
 						string actualQuery = "INSERT INTO \r\n                                                LoadCombination_Ultimate_Beam\r\n                                                    (ComboNo, ComboName) \r\n                                                VALUES (@ComboNo, @ComboName)";
 						new SQLCommandLibrary().Execute_CRUD(saveLocation, errorLocation, actualQuery, parameters);
@@ -262,7 +261,7 @@ internal class FrmLoadCombinationBeam : Form
 						throw;
 					}
 					// Math.Min keeps rounding from going past the bar's maximum of 100.
-					ToolStripProgBarUltimate.Value = Math.Min(100, (int)((double)(i + 1) * num));
+					ToolStripProgBarUltimate.Value = Math.Min(100, (int)((i + 1) * progressStep));
 					// Lets the bar repaint while the inserts run on the UI thread.
 					Application.DoEvents();
 				}
@@ -285,34 +284,33 @@ internal class FrmLoadCombinationBeam : Form
 			// Same flow as the ultimate extract, but it fills the service grids.
 			DgvLoadCombinationService.Rows.Clear();
 			DgvLoadCombinationServiceSet.Rows.Clear();
-			LoadCombinationData[] array = null;
+			LoadCombinationData[] combinations = null;
 			switch (GraphicsStoredData.FEA_Use)
 			{
 			case "STAAD":
-				array = new ExtractSTAADResult().GetLoadCombinations(errorLocation);
+				combinations = new ExtractSTAADResult().GetLoadCombinations(errorLocation);
 				break;
 			case "ETABS":
-				array = new ExtractETABSResult().GetLoadCombinations(errorLocation);
+				combinations = new ExtractETABSResult().GetLoadCombinations(errorLocation);
 				break;
 			case "FRAMECE":
-				array = new ExtractFRAMECeResult().GetFrameLoadCombinationBeam(errorLocation);
+				combinations = new ExtractFRAMECeResult().GetFrameLoadCombinationBeam(errorLocation);
 				break;
 			case "MIDAS":
-				array = new ExtractMIDASResult().GetFrameLoadCombinationBeam(errorLocation);
+				combinations = new ExtractMIDASResult().GetFrameLoadCombinationBeam(errorLocation);
 				break;
 			default:
 				MessageBox.Show("Unsupported FEA software type.", Resources.Warning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 			}
-			if (array == null || array.Length == 0)
+			if (combinations == null || combinations.Length == 0)
 			{
 				MessageBox.Show("No load combinations found.", Resources.WarningExtract, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
-			LoadCombinationData[] array2 = array;
-			foreach (LoadCombinationData loadCombinationData in array2)
+			foreach (LoadCombinationData combination in combinations)
 			{
-				DgvLoadCombinationService.Rows.Add(loadCombinationData.CaseNumber, loadCombinationData.CaseTitle);
+				DgvLoadCombinationService.Rows.Add(combination.CaseNumber, combination.CaseTitle);
 			}
 		}
 		catch (Exception ex)
@@ -335,16 +333,16 @@ internal class FrmLoadCombinationBeam : Form
 			}
 			else
 			{
-				double num = 100.0 / (double)count;
+				double progressStep = 100.0 / count;
 				ToolStripProgBarService.Value = 0;
 				// Same replace-then-insert rule as the ultimate set, but for the service table.
 				new SQLCommandLibrary().ClearTable(saveLocation, errorLocation, "LoadCombination_Service_Beam");
 				for (int i = 0; i < count; i++)
 				{
-					DataGridViewRow dataGridViewRow = DgvLoadCombinationServiceSet.Rows[i];
-					string text = dataGridViewRow.Cells[0].Value?.ToString();
-					string text2 = dataGridViewRow.Cells[1].Value?.ToString();
-					if (string.IsNullOrWhiteSpace(text) || string.IsNullOrWhiteSpace(text2))
+					DataGridViewRow row = DgvLoadCombinationServiceSet.Rows[i];
+					string comboNo = row.Cells[0].Value?.ToString();
+					string comboName = row.Cells[1].Value?.ToString();
+					if (string.IsNullOrWhiteSpace(comboNo) || string.IsNullOrWhiteSpace(comboName))
 					{
 						continue;
 					}
@@ -352,8 +350,8 @@ internal class FrmLoadCombinationBeam : Form
 					{
 						Dictionary<string, object> parameters = new Dictionary<string, object>
 						{
-							["@ComboNo"] = text,
-							["@ComboName"] = text2
+							["@ComboNo"] = comboNo,
+							["@ComboName"] = comboName
 						};
 						string actualQuery = "INSERT INTO \r\n                                                LoadCombination_Service_Beam\r\n                                                    (ComboNo, ComboName) \r\n                                                VALUES (@ComboNo, @ComboName)";
 						new SQLCommandLibrary().Execute_CRUD(saveLocation, errorLocation, actualQuery, parameters);
@@ -363,7 +361,7 @@ internal class FrmLoadCombinationBeam : Form
 						new HelperAPI().LogErrorToFile(exception, errorLocation);
 						throw;
 					}
-					ToolStripProgBarService.Value = Math.Min(100, (int)((double)(i + 1) * num));
+					ToolStripProgBarService.Value = Math.Min(100, (int)((i + 1) * progressStep));
 					Application.DoEvents();
 				}
 				ToolStripProgBarService.Value = 100;
