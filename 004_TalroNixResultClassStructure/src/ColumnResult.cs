@@ -733,7 +733,7 @@ namespace TalroNix.ResultClassStructure
                 float minValue = this.MinValue;
                 // Step between labels. For example, min 0, max 10 and 5 labels give a step of 2.5,
                 // producing "0.0", "2.5", "5.0", "7.5" and "10.0".
-                float num = (this.MaxValue - this.MinValue) / (this.NumberOfLabels - 1f);
+                float step = (this.MaxValue - this.MinValue) / (this.NumberOfLabels - 1f);
                 // The comparison converts to double because the count is stored as a float. The
                 // loop runs NumberOfLabels times, and none when it is 0 or less.
                 for (int index = 0; (double)index < (double)this.NumberOfLabels; ++index)
@@ -746,7 +746,7 @@ namespace TalroNix.ResultClassStructure
                     });
                     // The value is accumulated rather than computed as min + index * step, so the
                     // last label may differ slightly from MaxValue before formatting.
-                    minValue += num;
+                    minValue += step;
                 }
             }
 
