@@ -107,8 +107,8 @@ namespace TalroNix.Tests.Staad
             });
 
             // Every command's attach fails with its own box; six say "STAAD is not running" under
-            // "Error", and OffsetAuto still reports "Offset Complete".
-            Assert.Equal(17 + 6 + 1, captions.Count);
+            // "Error"; OffsetAuto reports no "Offset Complete" when nothing was offset.
+            Assert.Equal(17 + 6, captions.Count);
             Assert.Equal(6, captions.Count(c => c == "Error"));
             Assert.Empty((string[])groups);
             Assert.Equal("", type);

@@ -109,9 +109,8 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                             }
                         }
                     }
+                    MessageBox.Show(@"Offset Complete");
                 }
-                // This message also shows when the model is not open and nothing was changed.
-                MessageBox.Show(@"Offset Complete");
             }
             catch (Exception exc)
             {
