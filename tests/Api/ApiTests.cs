@@ -138,7 +138,7 @@ namespace TalroNix.Tests.Api
                 Assert.Equal((0.3, 0.6, 6.0, "2,4"), Api.GetMemberProperty(s, e, "3"));
                 Assert.Equal(("2", "4", 300.0, 600.0, 90.0, 0.0, 0.0, 2.0), Api.GetElementProperties(s, e, "3"));
                 Assert.Equal(("1", "2", 400.0, 400.0, 0.0, 0.0, 0.0, 2.0), Api.GetColumnElementProperties(s, e, "1"));
-                Assert.Equal(("Rectangular", 0.4, 0.4, 3000.0), Api.GetMemberColumnProperty(s, e, "1"));
+                Assert.Equal(("Rectangular", 0.4, 0.4, 3.0), Api.GetMemberColumnProperty(s, e, "1"));
             }
         }
 

@@ -1142,13 +1142,13 @@ string Material)
             DataRow row = dataTable.Rows[0];
             // Ambil nilai width dan height (konversi ke meter)
             int Type = Convert.ToInt32(row["ShapeType"]);
-            // Width and height are converted from stored units to metres by dividing by 1000.
-            // Length is returned in the units of the node coordinates, without that division.
+            // Width, height and length are converted from stored units to metres by dividing by
+            // 1000; the length is rounded to 3 decimals, as GetMemberProperty gives it.
             double Width = Convert.ToDouble(row["Width"]) / 1000;
             // Only ShapeType 2 has its own height. Any other shape is reported as "Circular", with
             // height equal to width.
             double Height = Type == 2 ? Convert.ToDouble(row["Height"]) / 1000 : Width;
-            double Length = Convert.ToDouble(row["Length"]) ;
+            double Length = Math.Round(Convert.ToDouble(row["Length"]) / 1000.0, 3);
 
             string shapeType = Type == 2 ? "Rectangular" : "Circular";
             
