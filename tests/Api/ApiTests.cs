@@ -158,5 +158,26 @@ namespace TalroNix.Tests.Api
                 Assert.Equal(0, p.Query("SELECT * FROM StressList_Beam").Rows.Count);
             }
         }
+
+        // The footing dialog's sizing and service tabs both warn of a program they don't know.
+        [Fact]
+        public void FootingDialog_WarnsOfAnUnknownProgram_OnBothTabs()
+        {
+            using (new TestProject(""))
+            {
+                Api.ShowLoadCombinationFile();
+                var form = new HelperAPI().GetOpenForm<FrmLoadCombinationFooting>();
+                try
+                {
+                    Assert.Equal(new[] { "Warning" }, Dialogs.CloseMessageBoxes(() => Click(form, "BtnExtractCombination")));
+                    ((TabControl)form.Controls.Find("TabControl1", true).Single()).SelectedIndex = 1;
+                    Assert.Equal(new[] { "Warning" }, Dialogs.CloseMessageBoxes(() => Click(form, "BtnExtractLoadCombination_Serv")));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
     }
 }

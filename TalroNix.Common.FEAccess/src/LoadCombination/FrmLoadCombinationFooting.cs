@@ -206,8 +206,7 @@ namespace TalroNix.Common.FEAccess.LoadCombination
                         results1 = new ExtractMIDASResult().GetFrameLoadCombinationBeam(error);
                         break;
                     default:
-                        // An unknown program type returns without a message, after both grids have
-                        // been cleared.
+                        MessageBox.Show("Unsupported FEA software type.", Resources.Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                 }
 
