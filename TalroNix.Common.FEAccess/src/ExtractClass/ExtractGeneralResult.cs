@@ -280,15 +280,16 @@ namespace TalroNix.Common.FEAccess.ExtractClass
 
                 // 1. Cari apakah Width + Height sudah ada
                 var sqlcmd = new SQLCommandLibrary();
+                bool strip = Math.Min(width, height) <= 0.100;
                 var findParams = new Dictionary<string, object>
                 {
-                    { "@Width", width },
-                    { "@Height", height },
+                    { "@Width", strip ? Math.Max(width, height) : width },
+                    { "@Height", strip ? 0 : height },
                    
                 };
 
-                // The lookup uses the raw width and height as passed, without rounding. Only the
-                // insert below rewrites strips into the larger side and height 0.
+                // The lookup uses the width and height as passed, without rounding, except that a
+                // strip is looked up as the insert below stores it: the larger side and height 0.
                 var findQuery = "SELECT *  FROM FEA_Sections WHERE Width = @Width AND Height = @Height";
                 if (sqlcmd.DataHasRows(saveLocation, errorLocation, findQuery, findParams))
                 {
@@ -1324,19 +1325,19 @@ string Material)
 
 
             //Calculate support
-            string offSetquery = @"
+            string offSetquery = $@"
                                 SELECT 
                                     MAX(CASE WHEN bm.NodeStart = @NodeNear THEN ma.OffsetStart END) AS OffsetStart,
                                     MAX(CASE WHEN bm.NodeEnd   = @NodeFar  THEN ma.OffsetEnd   END) AS OffsetEnd
                                 FROM FEA_Beam_Member bm
                                 LEFT JOIN FEA_MemberAssign ma 
                                     ON bm.MemberNo = ma.MemberNo
-                                WHERE bm.NodeStart = @NodeNear 
-                                   OR bm.NodeEnd   = @NodeFar";
+                                WHERE bm.MemberNo {inClause}
+                                  AND (bm.NodeStart = @NodeNear 
+                                   OR bm.NodeEnd   = @NodeFar)";
 
-            // Unlike the offset subqueries in GetElementProperties, this query is not limited to
-            // the requested members. Any beam member that starts at the near node or ends at the
-            // far node contributes, and MAX takes the largest offset among them.
+            // As in GetElementProperties, only the requested members that start at the near node
+            // or end at the far node contribute, and MAX takes the largest offset among them.
             DataTable dtOffsetNode = new SQLCommandLibrary().GetDataTable(saveLocation, errorLocation, offSetquery,
                 new Dictionary<string, object> { { "@NodeNear", getNodeNear }, { "@NodeFar", getNodeFar } });
 
