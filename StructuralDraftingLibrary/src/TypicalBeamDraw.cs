@@ -677,7 +677,8 @@ namespace StructuralDraftingLibrary
 
                         {
                             NewLateBinding.LateSet(newCircle[0], null, "Layer", new object[] { layerName }, null, null);
-                            NewLateBinding.LateSet(newHatch, null, "HatchStyle", new object[] { NewLateBinding.LateGet(appAuto, null, "GetInterfaceObject", new object[] { "acHatchStyleOuter" }, null, null, null) }, null, null);
+                            // 1 is acHatchStyleOuter.
+                            NewLateBinding.LateSet(newHatch, null, "HatchStyle", new object[] { 1 }, null, null);
                             // AppendOuterLoop takes an array of entities, which is why the circle
                             // is held in a one-element array.
                             NewLateBinding.LateCall(newHatch, null, "AppendOuterLoop", new object[] { newCircle }, null, null, null, true);

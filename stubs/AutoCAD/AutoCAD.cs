@@ -32,7 +32,6 @@ namespace AutoCADStub
         public Documents Documents => new Documents();
         public Document ActiveDocument => Drawing;
         public App Application => this;
-        public object GetInterfaceObject(string progId) => progId;
     }
 
     public class Documents

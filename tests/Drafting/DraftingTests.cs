@@ -28,6 +28,7 @@ namespace TalroNix.Tests.Drafting
             Assert.Equal(("10. Rebar", true), (lines[1].Layer, lines[1].Closed));
             Assert.Equal(new[] { (60.0, 440.0), (120.0, 440.0), (180.0, 440.0), (240.0, 440.0), (60.0, 60.0), (150.0, 60.0), (240.0, 60.0) }, Bars());
             Assert.All(App.Drawing.ModelSpace.OfType<Circle>(), c => Assert.Equal((10.0, "10. Rebar"), (c.Radius, c.Layer)));
+            Assert.All(App.Drawing.ModelSpace.OfType<Hatch>(), h => Assert.Equal((true, (object)1), (h.Evaluated, h.HatchStyle)));
             Assert.Equal(new[] { ("1.Girders", 6), ("10. Rebar", 10) }, App.Drawing.Layers.Select(l => (l.Name, l.color)));
         }
 
