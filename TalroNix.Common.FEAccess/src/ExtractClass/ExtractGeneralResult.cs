@@ -308,7 +308,7 @@ namespace TalroNix.Common.FEAccess.ExtractClass
                     int newSectionNo = Convert.ToInt32(sqlcmd.StringScalar(saveLocation, errorLocation, "SELECT MAX(SectionNo) FROM FEA_Sections")) + 1;
 
                     // 3. Tentukan ShapeType
-                    int shapeType = Math.Min(width, height) <= 0.100 ? 1 : 2;
+                    int shapeType = strip ? 1 : 2;
                     // When both sizes are at most 10, the stored material is forced to "NONE".
                     if (width <= 10 && height <= 10)
                     { Material = "NONE"; }
